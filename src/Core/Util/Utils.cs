@@ -1,0 +1,271 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using System;
+
+namespace Core.Util
+{
+    /// <summary>
+    /// Define common util functions
+    /// </summary>
+    public class Utils : MonoBehaviour
+    {
+        public Utils()
+        {
+        }
+        /// <summary>
+        /// Returns every sprite under the Resources path. If nothing is found, the array is empty.
+        /// </summary>
+        public static Sprite[] LoadListSprite(string path)
+        {
+            Sprite[] listSprite = Resources.LoadAll<Sprite>(path);
+            return listSprite;
+        }
+
+        /// <summary>
+        /// Writes only to the first child's Text component. Nothing happens if there is no child or
+        /// that child has no Text. obj must have a RectTransform.
+        /// </summary>
+        public static void SetText(GameObject obj, string txt)
+        {
+            if (obj.GetComponent<RectTransform>().childCount == 0)
+            {
+
+                return;
+            }
+            var objText = obj.transform.GetChild(0).gameObject;
+            Text text = objText.GetComponent<Text>();
+            if (null != text)
+            {
+                text.text = txt;
+            }
+        }
+
+        public static Sprite LoadSprite(string pathName)
+        {
+            Sprite sprite = Resources.Load<Sprite>(pathName);
+            return sprite;
+        }
+
+        /// <summary>
+        /// Both bounds are inclusive, so Random(1, 3) can return 3. max must be below int.MaxValue
+        /// because max + 1 would overflow.
+        /// </summary>
+        public static int Random(int min, int max)
+        {
+            return UnityEngine.Random.Range(min, max + 1);
+        }
+
+        /// <summary>
+        /// Null, empty, or unparsable input is caught and gives false.
+        /// </summary>
+        public static bool IsInt(string num)
+        {
+            try
+            {
+                var res = int.Parse(num.Trim());
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Any failure gives 0, so "0" and bad input look the same to the caller.
+        /// </summary>
+        public static int GetInt(string num)
+        {
+            try
+            {
+                return int.Parse(num.Trim());
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static long GetLong(string num)
+        {
+            try
+            {
+                return long.Parse(num.Trim());
+            }
+            catch (Exception)
+            {
+                return 0l;
+            }
+        }
+
+        public static bool IsFloat(string f)
+        {
+            try
+            {
+                var f1 = float.Parse(f.Trim());
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static float GetFloat(string f)
+        {
+            try
+            {
+                return float.Parse(f.Trim());
+            }
+            catch (Exception)
+            {
+                return 0f;
+            }
+        }
+
+        public static bool IsDouble(string d)
+        {
+            try
+            {
+                double dbl = double.Parse(d.Trim());
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static double GetDouble(string d)
+        {
+            try
+            {
+                return double.Parse(d.Trim());
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static void Parent(GameObject objParent, GameObject objChild)
+        {
+            objChild.transform.parent = objParent.transform;     
+        }
+
+    /// <summary>
+    /// Font size scales by half the ratio to an 800-pixel-wide screen. At 800 wide, size 20 becomes
+    /// 10. At 1600 wide it stays 20.
+    /// </summary>
+    public static void SetReSizeFont(GUIText guiText) {
+            float ratioScreenW = Screen.width;
+            float ratioScreenH = Screen.height;
+            float ratio = ratioScreenW / 800;
+
+            int value = guiText.fontSize;
+            // The cast truncates, so the result is rounded down.
+            value = ( int ) ( value * ( ratio / 2 ) );
+            guiText.fontSize = value;
+        }
+
+        public static GameObject CreateObjectFromPrefab(GameObject objInPrefabl, float posX, float posY)
+        {
+            GameObject item = GameObject.Instantiate(objInPrefabl, new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
+            return item;
+        }
+
+        /**
+         * Resize the width of object to fit screen
+         * @return float
+         */
+        public static float ResizeWidth(float width)
+        {
+            // 800 is the reference width. With Screen.width 1600, the ratio is 2 and width 100
+            // becomes 200.
+            float ratioScreenW = Screen.width;
+            float ratio = ratioScreenW / 800;
+
+            float value = ratio * width;
+            return value;
+        }
+
+        /**
+         * Resize the height of object to fit screen
+         * @return float
+         */
+        public static float ResizeHeight(float height)
+        {
+            float ratioScreenW = Screen.height;
+            // 480 is the reference height. With Screen.height 960, height 50 becomes 100.
+            float ratio = ratioScreenW / 480;
+
+            float value = ratio * height;
+            return value;
+        }
+
+        /// <summary>
+        /// Returns the parsed value itself, so "false" and unparsable input both give false.
+        /// </summary>
+        public static bool IsBool(string data)
+        {
+            try
+            {
+                return bool.Parse(data.Trim());
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static bool IsValidEmail(string email)
+        {
+            var emailCheck = new System.Text.RegularExpressions.Regex(@"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,4})|(([0-9]{1,3}\.){3}[0-9]{1,3}))$");
+            var match = emailCheck.Match(email);
+            return match.Success;
+        }
+
+        /// <summary>
+        /// Blocks the calling thread until the request opens or fails. Any exception gives false.
+        /// </summary>
+        public static bool IsConnection()
+        {
+            try
+            {
+                using (var webClient = new System.Net.WebClient())
+                using (webClient.OpenRead("http://www.google.com"))
+                    return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+        #region
+
+        /// <summary>
+        /// Values up to 10000 stay plain, so 10000 prints "10000" and 25000 prints "25 K". From one
+        /// million up the result is millions, so 1500000 prints "1.5 M". The value is not rounded,
+        /// so 12345 prints "12.345 K".
+        /// </summary>
+        public static string ConvertMoney(int gold)
+        {
+            string curGold = string.Empty + gold;
+
+            if (10000 < gold && gold < 1000000)
+            {
+                float time = (float)gold / 1000f;
+                curGold = time + " K";
+            }
+            else if (gold >= 1000000)
+            {
+                var time = (float)gold / 1000000f;
+                curGold = time + " M";
+            }
+
+            return curGold;
+        }
+        #endregion
+    }
+}
