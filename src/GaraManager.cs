@@ -130,7 +130,7 @@ public class GaraManager : MonoBehaviour
                 // and its completion callback runs straight away.
                 popupInfor.transform.DOScale(new Vector3(0,0,0), 0).OnComplete(()=>
                 {
-                    popupShopCar.SetActive(false);
+                    popupInfor.SetActive(false);
                 });
                 popupShopCar.transform.DOScale(new Vector3(0,0,0), 0).OnComplete(()=>
                 {
@@ -145,7 +145,7 @@ public class GaraManager : MonoBehaviour
             popupUI.GetComponent<Animator>().enabled = false;
             popupInfor.transform.DOScale(new Vector3(0,0,0), 0).OnComplete(()=>
             {
-                popupShopCar.SetActive(false);
+                popupInfor.SetActive(false);
             });
                 popupShopCar.transform.DOScale(new Vector3(0,0,0), 0).OnComplete(()=>
             {

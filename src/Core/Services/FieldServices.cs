@@ -132,10 +132,7 @@ namespace Core.Services
                 // matches keys written elsewhere when that text is a plain integer.
                 if (!PlayerPrefs.HasKey(GlobalData.FieldVariables.activefield + data["field"][aux]["idfield"].ToString()))
                 {
-                    // With no saved flag, this passes the entry's "idfield" value, not an active
-                    // value, to Utils.IsBool. The JSON entries decide the result through that id
-                    // text.
-                    if (Utils.IsBool(data["field"][aux]["idfield"].ToString()))
+                    if (Utils.IsBool(data["field"][aux]["activefield"].ToString()))
                     {
                         fieldactive.Add(Utils.GetInt(data["field"][aux]["idfield"].ToString()));
                     }

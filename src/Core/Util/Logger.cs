@@ -23,6 +23,7 @@ namespace Core.Util
             if (!isDebug) {
                 return;
             }
+            Debug.Log(msg.ToString());
         }
 
         public static void DebugError(object msg) {

@@ -1,0 +1,6 @@
+namespace Core.Adapter
+{
+    public interface IAdapter
+    {
+    }
+}

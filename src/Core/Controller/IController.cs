@@ -1,0 +1,6 @@
+namespace Core.Controller
+{
+    public interface IController
+    {
+    }
+}

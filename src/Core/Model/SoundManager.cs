@@ -1,0 +1,7 @@
+namespace Core.Model
+{
+    public class SoundManager
+    {
+        public static bool isSound;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Core.View
+{
+    public interface IView
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DecorationController : MonoBehaviour
+{
+    public int idDecoration;
+}
