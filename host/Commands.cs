@@ -30,7 +30,7 @@ public static class Commands
             switch (words[0])
             {
                 case "tap":
-                    var target = Find(words[1]);
+                    var target = Find(string.Join(" ", words.Skip(1)));
                     var collider = target.GetComponent<Collider2D>();
                     Vector2 point = target.transform.position;
                     Driver.PointerDown(Driver.WorldToScreen(collider != null ? point + collider.offset : point));
@@ -63,7 +63,7 @@ public static class Commands
                     Driver.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                     break;
                 case "show":
-                    foreach (var root in words.Length > 1 ? new[] { Find(words[1]) } : Driver.Roots.ToArray())
+                    foreach (var root in words.Length > 1 ? new[] { Find(string.Join(" ", words.Skip(1))) } : Driver.Roots.ToArray())
                     {
                         Show(root, 0, output);
                     }
@@ -90,11 +90,18 @@ public static class Commands
 
     /// <summary>
     /// A press on a UI control wired to method: for one frame the pointer is over UI, on the
-    /// control, and the method of the control's script is called.
+    /// control, and the method of the script on the control or its nearest ancestor is called. An
+    /// inactive control, a disabled button or an image that takes no raycast takes no press.
     /// </summary>
     public static void Press(GameObject control, string method, object[] arguments)
     {
-        var script = control.GetComponents<MonoBehaviour>()
+        var button = control.GetComponent<Button>();
+        var images = Enumerable.Range(0, control.transform.childCount).Select(i => control.transform.GetChild(i).GetComponent<Image>()).Append(control.GetComponent<Image>());
+        if (!control.activeInHierarchy || (button != null && !button.enabled) || images.Any(image => image != null && !image.raycastTarget))
+        {
+            throw new ArgumentException(control.name + " takes no press");
+        }
+        var script = Ancestors(control.transform).SelectMany(owner => owner.GetComponents<MonoBehaviour>())
             .Select(component => new { component, info = component.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, arguments.Select(a => a.GetType()).ToArray(), null) })
             .FirstOrDefault(found => found.info != null);
         if (script == null)
@@ -137,6 +144,14 @@ public static class Commands
             throw new ArgumentException("no object " + path);
         }
         return found;
+    }
+
+    static System.Collections.Generic.IEnumerable<Transform> Ancestors(Transform transform)
+    {
+        for (; transform != null; transform = transform.parent)
+        {
+            yield return transform;
+        }
     }
 
     static Vector2 Point(string[] words)

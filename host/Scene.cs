@@ -239,7 +239,7 @@ public static class Scene
         noteBroad.listBtnQuest = new GameObject[15];
         for (int i = 0; i < 15; i++)
         {
-            noteBroad.listBtnQuest[i] = Ui("Quest" + i, noteBroad.popupNoteBroad);
+            noteBroad.listBtnQuest[i] = Ui("Quest" + i, noteBroad.popupNoteBroad, false);
             Ui("Icon", noteBroad.listBtnQuest[i]).AddComponent<Image>();
             Ui("Ready", noteBroad.listBtnQuest[i], false);
         }
