@@ -168,6 +168,7 @@ public static class Commands
         var image = obj.GetComponent<Image>();
         var renderer = obj.GetComponent<SpriteRenderer>();
         var animator = obj.GetComponent<Animator>();
+        var audio = obj.GetComponent<AudioSource>();
         if (text != null)
         {
             line += " text=\"" + text.text + "\"";
@@ -183,6 +184,10 @@ public static class Commands
         if (animator != null && animator.triggers.Count > 0)
         {
             line += " triggers=" + string.Join(",", animator.triggers);
+        }
+        if (audio != null && audio.lastPlayed != null)
+        {
+            line += " played=" + audio.lastPlayed.name;
         }
         output.WriteLine(line);
         for (int i = 0; i < obj.transform.childCount; i++)
