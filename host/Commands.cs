@@ -90,18 +90,24 @@ public static class Commands
 
     /// <summary>
     /// A press on a UI control wired to method: for one frame the pointer is over UI, on the
-    /// control, and the method of the script on the control or its nearest ancestor is called. An
-    /// inactive control, a disabled button or an image that takes no raycast takes no press.
+    /// control, and the method of the script wired to the control, or else on the control or its
+    /// nearest ancestor, is called. A world object, an inactive control, a disabled button or an
+    /// image that takes no raycast takes no press.
     /// </summary>
     public static void Press(GameObject control, string method, object[] arguments)
     {
+        if (!(control.transform is RectTransform))
+        {
+            throw new ArgumentException(control.name + " is not a UI control");
+        }
         var button = control.GetComponent<Button>();
         var images = Enumerable.Range(0, control.transform.childCount).Select(i => control.transform.GetChild(i).GetComponent<Image>()).Append(control.GetComponent<Image>());
         if (!control.activeInHierarchy || (button != null && !button.enabled) || images.Any(image => image != null && !image.raycastTarget))
         {
             throw new ArgumentException(control.name + " takes no press");
         }
-        var script = Ancestors(control.transform).SelectMany(owner => owner.GetComponents<MonoBehaviour>())
+        var scripts = Scene.Wiring.ContainsKey(control) ? new[] { Scene.Wiring[control] } : Ancestors(control.transform).SelectMany(owner => owner.GetComponents<MonoBehaviour>());
+        var script = scripts
             .Select(component => new { component, info = component.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, arguments.Select(a => a.GetType()).ToArray(), null) })
             .FirstOrDefault(found => found.info != null);
         if (script == null)

@@ -11,8 +11,15 @@ public static class Scene
 {
     static GameObject prefabs;
 
+    /// <summary>
+    /// The HUD buttons' click targets, as their onClick lists wire them in the inspector: a press
+    /// on the control calls the method of this script.
+    /// </summary>
+    public static readonly Dictionary<GameObject, MonoBehaviour> Wiring = new Dictionary<GameObject, MonoBehaviour>();
+
     public static void Build()
     {
+        Wiring.Clear();
         prefabs = Obj("Prefabs", null, 0, 0, false);
 
         var cam = Obj("Main Camera", null, 0, 0);
@@ -52,8 +59,10 @@ public static class Scene
         levelManager.txtNumberExp = txtExp;
         levelManager.listTxtPopupLevelUp = levelUpTexts;
         levelManager.listSpriteTextNameLevelUp = Sprites("levelup_name", 2);
+        Wiring[Ui("BtnTestLevel", canvas)] = levelManager;
 
-        Obj("LanguageManager").AddComponent<LanguageManager>().txtLevel = txtLevelLabel;
+        var languageManager = Obj("LanguageManager").AddComponent<LanguageManager>();
+        languageManager.txtLevel = txtLevelLabel;
 
         var settingManager = Obj("SettingManager").AddComponent<SettingManager>();
         settingManager.listBtn = new GameObject[3];
@@ -63,6 +72,7 @@ public static class Scene
             settingManager.listBtn[i].AddComponent<Image>();
         }
         settingManager.listSprite = Sprites("setting", 6);
+        Wiring[settingManager.listBtn[2]] = languageManager;
 
         Obj("CropStoreManager").AddComponent<CropStoreManager>();
         Obj("GoodsStoreManager").AddComponent<GoodsStoreManager>();
@@ -88,7 +98,7 @@ public static class Scene
         popupExit.popupExit = Ui("Popup", exit, false);
         popupExit.txtChat = Label("TxtChat", popupExit.popupExit);
 
-        var shadow = Obj("ShadowManager");
+        var shadow = Ui("Shadow", canvas);
         shadow.AddComponent<Animator>();
         shadow.AddComponent<ShadowManager>();
 
@@ -172,6 +182,7 @@ public static class Scene
         stableManager.listSpriteItem = Sprites("feed", 20);
 
         var machineManager = machine.AddComponent<MachineManager>();
+        machineManager.cam = cam;
         machineManager.objMachine = new GameObject[11];
         System.Array.Copy(listItemInstance, 19, machineManager.objMachine, 0, 11);
 
@@ -184,6 +195,7 @@ public static class Scene
         shopPanel.transform.position = new Vector3(0, -40, 0);
         var shopManager = Obj("ShopManager").AddComponent<ShopManager>();
         shopManager.shop = shopPanel;
+        Wiring[Ui("BtnShop", canvas)] = shopManager;
         shopManager.listItem = new GameObject[41];
         shopManager.listItemInstance = listItemInstance;
         shopManager.field = farm;
@@ -364,11 +376,12 @@ public static class Scene
         Box(field, 1.6f, 1, true);
         Renderer(field, "field");
         field.AddComponent<Animator>();
-        var menu = Obj("CropMenu", field);
+        var menu = Obj("CropMenu", field, 0, 0, false);
         Renderer(Obj("Crop", field), "crop");
         var popupMove = Obj("PopupMove", field, 0, 0, false);
 
-        var crop = Obj("PopupCrop", menu, -0.5f, 1.2f);
+        var crop = Ui("PopupCrop", menu);
+        crop.transform.localPosition = new Vector3(-0.5f, 1.2f, 0);
         crop.tag = "popup";
         Box(crop, 0.8f, 0.6f);
         var popupCrop = crop.AddComponent<PopupCrop>();
@@ -385,7 +398,8 @@ public static class Scene
         popupCrop.listSpriteIcon = Sprites("tab_icon", 2);
         Obj("BtnClose", menu);
         Obj("Frame", menu);
-        var sycther = Obj("PopupSycther", menu, 0.5f, 1.2f);
+        var sycther = Ui("PopupSycther", menu);
+        sycther.transform.localPosition = new Vector3(0.5f, 1.2f, 0);
         sycther.tag = "popup";
         Box(sycther, 0.5f, 0.6f);
         sycther.AddComponent<PopupSycther>().idField = id;
@@ -436,14 +450,14 @@ public static class Scene
         Box(machine, 1.6f, 1.6f, true);
         Renderer(machine, "machine_" + id);
         machine.AddComponent<Animator>();
-        Menu(machine);
+        var machineController = machine.AddComponent<MachineController>();
+        machineController.popupUi = Menu(machine);
         var popupMove = Obj("PopupMove", machine, 0, 0, false);
         for (int i = 2; i < 5; i++)
         {
             Obj("Part" + i, machine);
         }
         Renderer(Obj("Top", machine), "machine_top_" + id);
-        machine.AddComponent<MachineController>();
         var move = machine.AddComponent<MoveController>();
         move.checkMachine = true;
         move.popupMove = popupMove;

@@ -325,6 +325,7 @@ public class GaraManager : MonoBehaviour
         // A balance equal to the price is enough, for example 5000 coins buys car 1.
         if(coinManager.numberCoin >= x)
         {
+            coinManager.MinusCoin(0, x);
             // The controller is updated and reloaded first, then the choice is saved under the
             // same key LoadPopupShopCar reads, so the next shop opening marks this car as owned.
             carController.idType = i;

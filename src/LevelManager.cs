@@ -139,13 +139,13 @@ public class LevelManager : Singleton<LevelManager>
 
 	/// <summary>
 	/// Grants rewards for the level just reached. Coins equal 50*level+50 and diamonds equal
-	/// 5*level+5; for level 2 that is 150 coins and 15 diamonds. The values are added straight to
-	/// the CoinManager fields.
+	/// 5*level+5; for level 2 that is 150 coins and 15 diamonds. The values go through
+	/// CoinManager.AddCoin, which shows and saves them.
 	/// </summary>
 	private void BonusLevelUp(){
 
-		coinManager.numberCoin += numberLevel * 50 + 50;
-		coinManager.numberDiamond += numberLevel * 5 + 5;
+		coinManager.AddCoin(0, numberLevel * 50 + 50);
+		coinManager.AddCoin(1, numberLevel * 5 + 5);
 
 		// Every case adds 2 of each crop from index 0 up to the loop bound, and most cases add 10
 		// more of one crop index. From level 20 on, the bound and the index no longer match the

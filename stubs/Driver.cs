@@ -694,6 +694,7 @@ namespace StandIn
                     Send(mb, "Update");
                 }
             }
+            TweenEngine.Advance(now);
 
             foreach (Coroutine c in coroutines.ToArray())
             {
@@ -712,7 +713,6 @@ namespace StandIn
             }
             coroutines.RemoveAll(c => c.done);
 
-            TweenEngine.Advance(now);
             foreach (var entry in pendingDestroys.ToArray())
             {
                 if (now + Epsilon >= entry.due)

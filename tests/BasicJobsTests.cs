@@ -42,7 +42,7 @@ public class BasicJobsTests
     public void TestLevelRaisesLevelWithPopupEffectSoundAdAndIsSaved()
     {
         Game.Start();
-        Game.Run("ui LevelManager TestLevel", "release");
+        Game.Run("ui Canvas/BtnTestLevel TestLevel", "release");
 
         Assert.Equal("02", Game.Text("Canvas/DialogLevel/TxtLevel"));
         Assert.Equal("(0/100)", Game.Text("Canvas/DialogLevel/TxtExp"));
@@ -87,6 +87,19 @@ public class BasicJobsTests
         Assert.Equal("(0/500)", Game.Text("Canvas/DialogLevel/TxtExp"));
     }
 
+    [Fact]
+    public void LevelUpCoinsAndDiamondsAreShownAndSaved()
+    {
+        Game.Start(("LevelManagernumberLevel", 2), ("LevelManagernumberExp", 98), ("LevelManagernumberExpUp", 100),
+            ("CoinManagernumberCoin", 1000), ("CoinManagernumberDiamond", 100));
+        Game.Run("tap Tree0", "tap Tree0/Axe", "tap Tree1", "tap Tree1/Axe");
+        Assert.Equal("03", Game.Text("Canvas/DialogLevel/TxtLevel"));
+        Assert.Equal(("1100", "120"), (Game.Text("Canvas/TxtCoin"), Game.Text("Canvas/TxtDiamond")));
+
+        Game.Restart();
+        Assert.Equal(("1100", "120"), (Game.Text("Canvas/TxtCoin"), Game.Text("Canvas/TxtDiamond")));
+    }
+
     [Theory]
     [InlineData(2, 2, 2, 0)]
     [InlineData(5, 5, 5, 1)]
@@ -124,12 +137,12 @@ public class BasicJobsTests
         Game.Start();
         Assert.Equal("Level", Game.Text("Canvas/DialogLevel/TxtLevelLabel"));
 
-        Game.Run("ui LanguageManager ChangeLanguage", "release");
+        Game.Run("ui Canvas/Settings/Btn2 ChangeLanguage", "release");
         Assert.True(LanguageManager.Instance.checkLanguageVietNamese);
         Assert.Equal("Cấp độ", Game.Text("Canvas/DialogLevel/TxtLevelLabel"));
         Assert.Equal("setting_4", Sprite("Canvas/Settings/Btn2"));
 
-        Game.Run("ui LanguageManager ChangeLanguage", "release");
+        Game.Run("ui Canvas/Settings/Btn2 ChangeLanguage", "release");
         Assert.False(LanguageManager.Instance.checkLanguageVietNamese);
         Assert.Equal("Level", Game.Text("Canvas/DialogLevel/TxtLevelLabel"));
         Assert.Equal("setting_5", Sprite("Canvas/Settings/Btn2"));
@@ -148,13 +161,13 @@ public class BasicJobsTests
         Assert.Equal("+ Cây Táo", Game.Text("Canvas/PopupLevelUp/Txt2"));
         Assert.Equal("levelup_name_1", Sprite("Canvas/PopupLevelUp/ImgName"));
 
-        Game.Run("tap Home", "ui Home BtnInformations", "release", "ui Home BtnInformationsNextLevel", "release");
+        Game.Run("tap Home", "ui Home/PopupUI BtnInformations", "release", "tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release");
         Assert.Equal("Thông Tin", Game.Text("Home/PopupInfor/Txt0"));
         Assert.Equal("Nông dân", Game.Text("Home/PopupInfor/Txt4"));
         Assert.Equal("Cấp độ tiếp: ", Game.Text("Home/PopupNextLevel/Txt0"));
         Assert.Equal("+ Cà Chua", Game.Text("Home/PopupNextLevel/Txt3"));
 
-        Game.Run("ui ShopManager BtnShop", "release");
+        Game.Run("ui Canvas/BtnShop BtnShop", "release");
         Assert.Equal("Chuồng bò", Game.Text("Canvas/Shop/Item2/TxtName"));
         Assert.Equal("Giá: 500", Game.Text("Canvas/Shop/Item2/TxtPrice"));
         Assert.Equal("Cấp độ: 5", Game.Text("Canvas/Shop/Item2/TxtLevel"));
@@ -178,7 +191,7 @@ public class BasicJobsTests
         Assert.Equal(new Vector3(0, 4.8f, -10), Game.Find("Main Camera").transform.position);
         Assert.True(Active("Home/PopupUI"));
 
-        Game.Run("ui Home BtnInformations", "release", "wait 0.5");
+        Game.Run("ui Home/PopupUI BtnInformations", "release", "wait 0.5");
         Assert.True(Active("Home/PopupInfor"));
         Assert.False(Active("Home/PopupUI"));
         Assert.False(Active("Canvas/DialogLevel"));
@@ -190,7 +203,7 @@ public class BasicJobsTests
         Assert.False(Active("Home/PopupInfor"));
         Assert.True(Active("Canvas/DialogLevel"));
 
-        Game.Run("tap Home", "ui Home BtnInformationsNextLevel", "release");
+        Game.Run("tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release");
         Assert.True(Active("Home/PopupNextLevel"));
         Assert.Equal("2", Game.Text("Home/PopupNextLevel/Txt1"));
         Assert.Equal("+ Hencoop", Game.Text("Home/PopupNextLevel/Txt3"));
@@ -200,7 +213,7 @@ public class BasicJobsTests
     public void HomePopupsStayForBuildingsAndCloseElsewhere()
     {
         Game.Start();
-        Game.Run("ui LevelManager TestLevel", "release", "tap Home", "ui Home BtnInformations", "release", "tap Crane");
+        Game.Run("ui Canvas/BtnTestLevel TestLevel", "release", "tap Home", "ui Home/PopupUI BtnInformations", "release", "tap Crane");
         Assert.True(Active("Home/PopupInfor"));
         Assert.True(Active("Canvas/PopupLevelUp"));
 
@@ -227,10 +240,10 @@ public class BasicJobsTests
     public void RankTitleBounds(int level, string english, string vietnamese)
     {
         Game.Start(("LevelManagernumberLevel", level));
-        Game.Run("ui Home BtnInformations", "release");
+        Game.Run("tap Home", "ui Home/PopupUI BtnInformations", "release");
         Assert.Equal(english, Game.Text("Home/PopupInfor/Txt4"));
 
-        Game.Run("ui LanguageManager ChangeLanguage", "release", "ui Home BtnInformations", "release");
+        Game.Run("ui Canvas/Settings/Btn2 ChangeLanguage", "release", "tap Home", "ui Home/PopupUI BtnInformations", "release");
         Assert.Equal(vietnamese, Game.Text("Home/PopupInfor/Txt4"));
     }
 
@@ -238,23 +251,23 @@ public class BasicJobsTests
     public void NextLevelTableClearsUnusedSlotsAndDefaultsBeyondFifty()
     {
         Game.Start();
-        Game.Run("ui Home BtnInformationsNextLevel", "release", "ui LevelManager TestLevel", "release",
-            "ui Home BtnInformationsNextLevel", "release");
+        Game.Run("tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release", "ui Canvas/BtnTestLevel TestLevel", "release",
+            "tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release");
         Assert.Equal("3", Game.Text("Home/PopupNextLevel/Txt1"));
         Assert.Equal("+ Cane", Game.Text("Home/PopupNextLevel/Txt3"));
         Assert.Equal("", Game.Text("Home/PopupNextLevel/Txt6"));
 
         Game.Start(("LevelManagernumberLevel", 49));
-        Game.Run("ui Home BtnInformationsNextLevel", "release");
+        Game.Run("tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release");
         Assert.Equal("+ Fairy tail", Game.Text("Home/PopupNextLevel/Txt4"));
 
         LevelManager.Instance.numberLevel = 50;
-        Game.Run("ui Home BtnInformationsNextLevel", "release");
+        Game.Run("tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release");
         Assert.Equal("51", Game.Text("Home/PopupNextLevel/Txt1"));
         Assert.Equal("...", Game.Text("Home/PopupNextLevel/Txt3"));
         Assert.Equal("", Game.Text("Home/PopupNextLevel/Txt4"));
 
-        Game.Run("ui LanguageManager ChangeLanguage", "release", "ui Home BtnInformationsNextLevel", "release");
+        Game.Run("ui Canvas/Settings/Btn2 ChangeLanguage", "release", "tap Home", "ui Home/PopupUI BtnInformationsNextLevel", "release");
         Assert.Equal("...", Game.Text("Home/PopupNextLevel/Txt3"));
     }
 
@@ -262,7 +275,7 @@ public class BasicJobsTests
     public void ShopEntriesShowTheirDataAndLockBelowTheirLevel()
     {
         Game.Start(("LevelManagernumberLevel", 2));
-        Game.Run("ui ShopManager BtnShop", "release");
+        Game.Run("ui Canvas/BtnShop BtnShop", "release");
         Assert.True(Active("Canvas/Shop"));
         Assert.Equal("Hencoop", Game.Text("Canvas/Shop/Item1/TxtName"));
         Assert.Equal("Product: Egg", Game.Text("Canvas/Shop/Item1/TxtProduct"));
@@ -275,7 +288,7 @@ public class BasicJobsTests
         Assert.Equal("Lock", Game.Text("Canvas/Shop/Item40/TxtLock"));
         Assert.Equal("item_lock_40", Sprite("Canvas/Shop/Item40/Img"));
 
-        Game.Run("ui ShopManager BtnShop", "release");
+        Game.Run("ui Canvas/BtnShop BtnShop", "release");
         Assert.False(Active("Canvas/Shop"));
     }
 
@@ -286,7 +299,7 @@ public class BasicJobsTests
     public void UnlockLevelIsOpenAtEqual(int level, bool locked)
     {
         Game.Start(("LevelManagernumberLevel", level));
-        Game.Run("ui ShopManager BtnShop", "release");
+        Game.Run("ui Canvas/BtnShop BtnShop", "release");
         Assert.Equal(locked, Active("Canvas/Shop/Item2/TxtLock"));
         Assert.Equal(locked ? "item_lock_2" : "item_2", Sprite("Canvas/Shop/Item2/Img"));
         Assert.Equal(!locked, Game.Find("Canvas/Shop/Item2/Img").GetComponent<Image>().raycastTarget);
@@ -296,10 +309,11 @@ public class BasicJobsTests
     public void TutorialOkThenGrowUpAtLevelTwoIsSaved()
     {
         Game.Start(("tutorialManageridStep", 2));
-        Game.Run("ui TutorialManager BtnOk", "release", "wait 0.5");
+        TutorialManager.Instance.ShowPopup(0);
+        Game.Run("ui TutorialManager/Popup BtnOk", "release", "wait 0.5");
         Assert.Equal(3, PlayerPrefs.GetInt("tutorialManageridStep"));
 
-        Game.Run("ui LevelManager TestLevel", "release", "wait 0.5");
+        Game.Run("ui Canvas/BtnTestLevel TestLevel", "release", "wait 0.5");
         Assert.Equal(4, TutorialManager.Instance.idStep);
         Assert.Equal(4, PlayerPrefs.GetInt("tutorialManageridStep"));
         Assert.True(Active("TutorialManager/Popup"));
@@ -333,7 +347,7 @@ public class BasicJobsTests
         Game.Start(("tutorialManageridStep", step));
         TutorialManager.Instance.ShowPopup(0);
         PlayerPrefs.DeleteKey("tutorialManageridStep");
-        Game.Run("ui TutorialManager BtnOk", "release", "wait 0.5");
+        Game.Run("ui TutorialManager/Popup BtnOk", "release", "wait 0.5");
 
         Assert.Equal(next, TutorialManager.Instance.idStep);
         Assert.Equal(reacts ? next : -1, PlayerPrefs.GetInt("tutorialManageridStep", -1));
@@ -366,13 +380,15 @@ public class BasicJobsTests
         Assert.Equal("Do you want exit?", Game.Text("PopupExit/Popup/TxtChat"));
         Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), Game.Find("PopupExit/Popup").transform.localScale);
 
-        Game.Run("ui PopupExit BtnNo", "release", "wait 0.3");
+        Game.Run("ui PopupExit/Popup BtnNo", "release", "wait 0.3");
         Assert.True(Active("PopupExit/Popup"));
         Game.Run("wait 0.2");
         Assert.False(Active("PopupExit/Popup"));
         Assert.False(Driver.QuitRequested);
 
-        Game.Run("ui PopupExit BtnYes");
+        Game.Run("ui PopupExit/Popup BtnYes");
+        Assert.False(Driver.QuitRequested);
+        Game.Run("key Escape", "ui PopupExit/Popup BtnYes");
         Assert.True(Driver.QuitRequested);
     }
 
@@ -391,13 +407,13 @@ public class BasicJobsTests
     public void ShadowHidesAfterThreeSecondsAndEffectsRemoveThemselves()
     {
         Game.Start();
-        Game.Run("ui ShadowManager HideShadow", "release", "ui ShadowManager HideShadow", "release", "wait 2.8");
-        Assert.Equal(new[] { "hide" }, Game.Find("ShadowManager").GetComponent<Animator>().triggers);
-        Assert.True(Active("ShadowManager"));
+        Game.Run("ui Canvas/Shadow HideShadow", "release", "ui Canvas/Shadow HideShadow", "release", "wait 2.8");
+        Assert.Equal(new[] { "hide" }, Game.Find("Canvas/Shadow").GetComponent<Animator>().triggers);
+        Assert.True(Active("Canvas/Shadow"));
         Game.Run("wait 0.2");
-        Assert.False(Active("ShadowManager"));
+        Assert.False(Active("Canvas/Shadow"));
 
-        Game.Run("ui LevelManager TestLevel", "release", "wait 1.8");
+        Game.Run("ui Canvas/BtnTestLevel TestLevel", "release", "wait 1.8");
         Assert.Equal(1, Game.Find("Main Camera").transform.childCount);
         Game.Run("wait 0.3");
         Assert.Equal(0, Game.Find("Main Camera").transform.childCount);

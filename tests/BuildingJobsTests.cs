@@ -52,7 +52,7 @@ public class BuildingJobsTests
 
     static int OpenQuest(int id)
     {
-        Game.Run("tap NoteBroad", "ui NoteBroad BtnBroadNote", "release", "ui NoteBroad BtnDialogBroad " + id, "release");
+        Game.Run("tap NoteBroad", "ui NoteBroad/PopupUI BtnBroadNote", "release", $"ui NoteBroad/PopupNoteBroad/Quest{id} BtnDialogBroad {id}", "release");
         return Require();
     }
 
@@ -63,7 +63,7 @@ public class BuildingJobsTests
 
     static void Yes()
     {
-        Game.Run("ui NoteBroad BtnYesDialogQuest", "release");
+        Game.Run("ui NoteBroad/PopupNoteQuest BtnYesDialogQuest", "release");
     }
 
     [Fact]
@@ -111,15 +111,19 @@ public class BuildingJobsTests
     }
 
     [Theory]
-    [InlineData("Tree0", 2, "Tree0/Axe", null, null)]
-    [InlineData("NoteBroad", 7, "NoteBroad/PopupUI", "Unlock level 7", "Mở khóa cấp độ 7")]
-    [InlineData("Gara", 18, "Gara/PopupUI", "Unlock level 18", "Mở khóa cấp độ 18")]
-    [InlineData("Seaport", 38, "Seaport/PopupUI", "Unlock level 38!", "Cấp độ 38 mở khóa!")]
-    public void LockedBelowItsLevel(string building, int level, string opened, string english, string vietnamese)
+    [InlineData("Tree0", 2, "Tree0/Axe", null, null, null)]
+    [InlineData("NoteBroad", 7, "NoteBroad/PopupUI", "Unlock level 7", "Mở khóa cấp độ 7", "BtnBroadNote")]
+    [InlineData("Gara", 18, "Gara/PopupUI", "Unlock level 18", "Mở khóa cấp độ 18", "ClickBtnShopCar")]
+    [InlineData("Seaport", 38, "Seaport/PopupUI", "Unlock level 38!", "Cấp độ 38 mở khóa!", "BtnShipShop")]
+    public void LockedBelowItsLevel(string building, int level, string opened, string english, string vietnamese, string menu)
     {
         Game.Start(("LevelManagernumberLevel", level - 1));
         Game.Run("tap " + building);
         Assert.False(Active(opened));
+        if (menu != null)
+        {
+            Assert.Equal($"error: ui {opened} {menu}: PopupUI takes no press\n", Game.Run($"ui {opened} {menu}").ReplaceLineEndings("\n"));
+        }
         if (english == null)
         {
             Assert.Throws<ArgumentException>(() => Game.Find("EffectText(Clone)"));
@@ -162,7 +166,7 @@ public class BuildingJobsTests
     public void QuestDeliveryTakesItemsPaysAndSendsCar()
     {
         Game.Start(("LevelManagernumberLevel", 8), ("LevelManagernumberExpUp", 400), ("CropStoreManagernumberSeed4", 20));
-        Game.Run("tap NoteBroad", "ui NoteBroad BtnInformations", "release");
+        Game.Run("tap NoteBroad", "ui NoteBroad/PopupUI BtnInformations", "release");
         Assert.Equal("Questions Board", Game.Text("NoteBroad/PopupInfor/Txt0"));
         int n = OpenQuest(0);
         Assert.Equal("Bonus: +" + 8 * n, Game.Text("NoteBroad/PopupNoteQuest/Txt2"));
@@ -184,7 +188,7 @@ public class BuildingJobsTests
             foreach (int level in new[] { unlock[q] - 1, unlock[q] })
             {
                 Game.Start(("LevelManagernumberLevel", level));
-                Game.Run("ui NoteBroad BtnBroadNote", "release");
+                Game.Run("tap NoteBroad", "ui NoteBroad/PopupUI BtnBroadNote", "release");
                 int open = level == unlock[q] ? q + 1 : q;
                 for (int i = 0; i < unlock.Length; i++)
                 {
@@ -205,15 +209,15 @@ public class BuildingJobsTests
             Action<int> add = crop ? v => CropStoreManager.Instance.AddStoreCrop(id, v) : v => GoodsStoreManager.Instance.AddStoreGoods(id, v);
             Game.Start(("LevelManagernumberLevel", 44));
             add(OpenQuest(q));
-            Game.Run("ui NoteBroad BtnNoDialogQuest", "release", "wait 0.4");
+            Game.Run("ui NoteBroad/PopupNoteQuest BtnNoDialogQuest", "release", "wait 0.4");
             Assert.False(Active("NoteBroad/PopupNoteQuest"));
-            Game.Run("ui NoteBroad BtnBroadNote", "release");
+            Game.Run("tap NoteBroad", "ui NoteBroad/PopupUI BtnBroadNote", "release");
             for (int j = 0; j < items.Length; j++)
             {
                 Assert.True(items[j] == items[q] == Active($"NoteBroad/PopupNoteBroad/Quest{j}/Ready"), $"quest {q} marker {j}");
             }
             add(-1);
-            Game.Run("ui NoteBroad BtnBroadNote", "release");
+            Game.Run("tap NoteBroad", "ui NoteBroad/PopupUI BtnBroadNote", "release");
             Assert.False(Active($"NoteBroad/PopupNoteBroad/Quest{q}/Ready"));
         }
     }
@@ -227,8 +231,7 @@ public class BuildingJobsTests
         for (int i = 0; i < 450; i++)
         {
             int q = i % 15;
-            Game.Run("ui NoteBroad BtnDialogBroad " + q);
-            int n = Require();
+            int n = OpenQuest(q);
             seen.Add(n);
             Assert.Equal("Bonus: +" + bonus[q] * n * 2, Game.Text("NoteBroad/PopupNoteQuest/Txt2"));
             Assert.Equal("quest_" + q, Sprite("NoteBroad/PopupNoteQuest/Icon"));
@@ -325,26 +328,36 @@ public class BuildingJobsTests
     public void GarageSellsACarThatIsKeptAfterRestart()
     {
         Game.Start(("LevelManagernumberLevel", 18));
-        Game.Run("tap Gara", "ui Gara ClickBtnInformations", "release");
+        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnInformations", "release");
         Assert.Equal("Gara", Game.Text("Gara/PopupInfor/Txt0"));
-        Game.Run("tap Gara", "ui Gara ClickBtnShopCar", "release");
+        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnShopCar", "release");
         Assert.False(Active("Gara/PopupInfor"));
         Assert.Equal("Buy", Game.Text("Gara/PopupShopCar/BtnBuy1/Txt"));
-        Game.Run("ui Gara ClickBtnBuy 1", "release");
+        Game.Run("ui Gara/PopupShopCar/BtnBuy1 ClickBtnBuy 1", "release");
         Assert.Equal("car_red", Sprite("Car"));
         Assert.False(Active("Gara/PopupShopCar"));
 
         Game.Restart();
         Assert.Equal("car_red", Sprite("Car"));
-        Game.Run("tap Gara", "ui Gara ClickBtnShopCar", "release");
+        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnShopCar", "release");
         Assert.Equal("Owned", Game.Text("Gara/PopupShopCar/BtnBuy1/Txt"));
+    }
+
+    [Fact]
+    public void BoughtCarTakesItsPrice()
+    {
+        Game.Start(("LevelManagernumberLevel", 18), ("CoinManagernumberCoin", 6000));
+        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnShopCar", "release", "ui Gara/PopupShopCar/BtnBuy1 ClickBtnBuy 1", "release");
+        Assert.Equal("car_red", Sprite("Car"));
+        Assert.Equal("1000", Coins());
+        Assert.Equal(1000, Pref("CoinManagernumberCoin"));
     }
 
     [Fact]
     public void GarageMoveIsSavedAndRestored()
     {
         Game.Start(("LevelManagernumberLevel", 18));
-        Game.Run("tap Gara", "wait 0.6", "ui Gara ClickBtnMove", "release", "press 6 7.5", "wait 0.2", "move 1 7", "release");
+        Game.Run("tap Gara", "wait 0.6", "ui Gara/PopupUI ClickBtnMove", "release", "press 6 7.5", "wait 0.2", "move 1 7", "release");
         Assert.Equal(1f, PlayerPrefs.GetFloat("GaraposX"));
         Assert.Equal(7f, PlayerPrefs.GetFloat("GaraposY"));
 
@@ -361,7 +374,7 @@ public class BuildingJobsTests
         Game.Start(("LevelManagernumberLevel", level), ("carcontrolleridType", car));
         Driver.Language = vietnamese ? SystemLanguage.Vietnamese : SystemLanguage.English;
         Game.Restart();
-        Game.Run("tap Gara", "ui Gara ClickBtnShopCar", "release");
+        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnShopCar", "release");
         Assert.Equal(title, Game.Text("Gara/PopupShopCar/TxtName"));
         Assert.Equal(new[] { first, second, third }, new[] { 0, 1, 2 }.Select(i => Game.Text($"Gara/PopupShopCar/BtnBuy{i}/Txt")));
         Assert.Equal(level >= 28, Game.Find("Gara/PopupShopCar/BtnBuy2").GetComponent<Button>().enabled);
@@ -377,8 +390,8 @@ public class BuildingJobsTests
     {
         int other = car == 0 ? 1 : 0;
         Game.Start(("LevelManagernumberLevel", 28), ("CoinManagernumberCoin", price - 1), ("carcontrolleridType", other));
-        string buy = "ui Gara ClickBtnBuy " + car;
-        Game.Run("tap Gara", "ui Gara ClickBtnShopCar", "release", buy, "release", buy, "release");
+        string buy = $"ui Gara/PopupShopCar/BtnBuy{car} ClickBtnBuy {car}";
+        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnShopCar", "release", buy, "release", buy, "release");
         Assert.Equal("Not Enough Money!!!", Effect("EffectFullStore"));
         Assert.Single(Driver.Roots, r => r.name == "EffectFullStore(Clone)");
         Assert.Equal(other, Pref("carcontrolleridType"));
@@ -396,7 +409,7 @@ public class BuildingJobsTests
     {
         Game.Start(("LevelManagernumberLevel", 38), ("GoodsStoreManagernumberGoods39", 10), ("GoodsStoreManagernumberGoods40", 10),
             ("GoodsStoreManagernumberGoods41", 10));
-        Game.Run("tap Seaport", "ui Seaport BtnShipShop", "release", "ui Seaport BtnBuy 0", "release");
+        Game.Run("tap Seaport", "ui Seaport/PopupUI BtnShipShop", "release", "ui Seaport/PopupShopShip/BtnBuy0 BtnBuy 0", "release");
         Assert.True(Active("Seaport/Ship0"));
         Assert.Equal("0", Coins());
 
@@ -404,7 +417,7 @@ public class BuildingJobsTests
         Assert.True(Active("Seaport/Ship0"));
         Game.Run("tap Seaport/Ship0");
         Assert.Equal("Order", Game.Text("Seaport/Ship0/PopupOrder/TxtName"));
-        Game.Run("ui Seaport BtnYesPopupOrder", "release");
+        Game.Run("ui Seaport/Ship0/PopupOrder BtnYesPopupOrder", "release");
         Assert.Equal(new[] { 0, 0, 0 }, new[] { 39, 40, 41 }.Select(g => Pref("GoodsStoreManagernumberGoods" + g)));
         Assert.Equal("500", Coins());
         Assert.False(Active("Seaport/Ship0/PopupOrder"));
@@ -420,8 +433,8 @@ public class BuildingJobsTests
     public void ShipCostsItsPriceOnce(int ship, int price)
     {
         Game.Start(("LevelManagernumberLevel", 38), ("CoinManagernumberCoin", price - 1));
-        string buy = "ui Seaport BtnBuy " + ship;
-        Game.Run("tap Seaport", "ui Seaport BtnShipShop", "release", buy, "release");
+        string buy = $"ui Seaport/PopupShopShip/BtnBuy{ship} BtnBuy {ship}";
+        Game.Run("tap Seaport", "ui Seaport/PopupUI BtnShipShop", "release", buy, "release");
         Assert.Equal("Not enough money!", Effect());
         Assert.False(Active("Seaport/Ship" + ship));
 
@@ -430,7 +443,7 @@ public class BuildingJobsTests
         Assert.True(Active("Seaport/Ship" + ship));
         Assert.Equal(price.ToString(), Coins());
         Assert.Equal("true", PlayerPrefs.GetString("activeseftship" + ship));
-        Game.Run(buy, "release", "ui Seaport BtnShipShop", "release");
+        Game.Run(buy, "release", "tap Seaport", "ui Seaport/PopupUI BtnShipShop", "release");
         Assert.Equal(price.ToString(), Coins());
         Assert.Equal("Owned", Game.Text($"Seaport/PopupShopShip/BtnBuy{ship}/Txt"));
         Assert.False(Game.Find($"Seaport/PopupShopShip/BtnBuy{ship}").GetComponent<Button>().enabled);
@@ -449,12 +462,12 @@ public class BuildingJobsTests
         Assert.Equal(first, Game.Text(path + "/PopupOrder/TxtRequire0"));
         Assert.Equal("Bonus: " + reward, Game.Text(path + "/PopupOrder/TxtBonus"));
         Assert.Equal("ship_icon_" + 3 * ship, Sprite(path + "/PopupOrder/Icon0"));
-        Game.Run("ui Seaport BtnYesPopupOrder", "release");
+        Game.Run("ui " + path + "/PopupOrder BtnYesPopupOrder", "release");
         Assert.Equal("Not enough raw!", Effect());
         Assert.Equal(10, Pref("GoodsStoreManagernumberGoods" + good));
 
         GoodsStoreManager.Instance.AddStoreGoods(good + 2, 1);
-        Game.Run("ui Seaport BtnYesPopupOrder", "release");
+        Game.Run("ui " + path + "/PopupOrder BtnYesPopupOrder", "release");
         Assert.Equal(new[] { 0, 0, 0 }, new[] { good, good + 1, good + 2 }.Select(g => Pref("GoodsStoreManagernumberGoods" + g)));
         Assert.Equal((5000 + reward).ToString(), Coins());
         var controller = Game.Find(path).GetComponent<ShipController>();
@@ -464,6 +477,16 @@ public class BuildingJobsTests
         Assert.Equal(0, controller.idStatusShip);
         Assert.Equal(controller.listPos[0].position, controller.transform.position);
         Assert.Equal(new[] { "run", "idle" }, Triggers(path));
+    }
+
+    [Fact]
+    public void ShipLeavesFromThePointItsRoutineJumpedTo()
+    {
+        Game.Start(("LevelManagernumberLevel", 38), ("activeseftship0", "true"), ("GoodsStoreManagernumberGoods39", 10),
+            ("GoodsStoreManagernumberGoods40", 10), ("GoodsStoreManagernumberGoods41", 10));
+        Game.Run("tap Seaport/Ship0", "ui Seaport/Ship0/PopupOrder BtnYesPopupOrder", "release", "wait 50");
+        var ship = Game.Find("Seaport/Ship0").GetComponent<ShipController>();
+        Assert.InRange(Vector3.Distance(ship.listPos[2].position + (ship.listPos[0].position - ship.listPos[2].position) * 0.25f, ship.transform.position), 0, 0.1f);
     }
 
     [Fact]

@@ -41,7 +41,7 @@ public class FarmJobsTests
     public void DraggedPenIsPaidPlacedSavedAndBackAfterRestart()
     {
         Game.Start(("LevelManagernumberLevel", 2));
-        Game.Run("wait 1", "ui ShopManager BtnShop", "release", "ui Canvas/Shop/Item1 DragX", "move 5 -2");
+        Game.Run("wait 1", "ui Canvas/BtnShop BtnShop", "release", "ui Canvas/Shop/Item1 DragX", "move 5 -2");
         Assert.Equal(new Vector2(5, -2), At("Ghost(Clone)"));
         Assert.False(Active("Canvas/Shop"));
         Game.Run("move 6 -2", "release", "wait 0.2");
@@ -70,7 +70,7 @@ public class FarmJobsTests
     public void DropIsBoughtOnlyWhenMovedFreePaidAndNotFull(int id, string move, bool flickOntoHome, int coins, int owned, bool bought)
     {
         Game.Start(("LevelManagernumberLevel", 2), ("CoinManagernumberCoin", coins), ("numberitemshop" + id, owned));
-        Game.Run("wait 1", "ui ShopManager BtnShop", "release", "ui Canvas/Shop/Item" + id + " DragX", move);
+        Game.Run("wait 1", "ui Canvas/BtnShop BtnShop", "release", "ui Canvas/Shop/Item" + id + " DragX", move);
         if (flickOntoHome)
         {
             Driver.PointerMove(Driver.WorldToScreen(At("Home")));
@@ -96,7 +96,7 @@ public class FarmJobsTests
     public void ItemIdGivesParentAndId(int item, string path, int id, string savedX)
     {
         Game.Start(("LevelManagernumberLevel", 50));
-        Game.Run("wait 1", "ui ShopManager BtnShop", "release", "ui Canvas/Shop/Item" + item + " DragX", "move 6 -2", "release");
+        Game.Run("wait 1", "ui Canvas/BtnShop BtnShop", "release", "ui Canvas/Shop/Item" + item + " DragX", "move 6 -2", "release");
 
         var placed = Game.Find(path);
         int placedId = item == 0 ? placed.GetComponent<FieldController>().idField
@@ -111,7 +111,7 @@ public class FarmJobsTests
     public void ClickedAnimalGoesIntoItsPenAndTutorialMovesOn()
     {
         Game.Start(OwnedPen.Append(("tutorialManageridStep", 7)).ToArray());
-        Game.Run("wait 1", "ui ShopManager BtnShop", "release", "ui Canvas/Shop/Item10 ClickX 1", "release");
+        Game.Run("wait 1", "ui Canvas/BtnShop BtnShop", "release", "ui Canvas/Shop/Item10 ClickX 1", "release");
 
         Assert.True(Active(Pen + "/Pet3"));
         Assert.False(Active(Pen + "/Pet4"));
@@ -132,7 +132,7 @@ public class FarmJobsTests
     {
         Game.Start(("LevelManagernumberLevel", 2), ("activestable1", penOwned ? "True" : "False"), ("numberitemshop1", penOwned ? 1 : 0),
             ("numberitemshop10", pets), ("numberpet1", pets), ("CoinManagernumberCoin", coins), ("tutorialManageridStep", 9));
-        Game.Run("wait 1", "ui ShopManager BtnShop", "release", "ui Canvas/Shop/Item10 ClickX 1", "release");
+        Game.Run("wait 1", "ui Canvas/BtnShop BtnShop", "release", "ui Canvas/Shop/Item10 ClickX 1", "release");
 
         Assert.Equal(bought ? coins - 100 : coins, CoinManager.Instance.numberCoin);
         Assert.Equal(pets + (bought ? 1 : 0), PlayerPrefs.GetInt("numberitemshop10"));
@@ -169,7 +169,7 @@ public class FarmJobsTests
         Assert.Equal("sound1_5", Played("Source1"));
         Assert.Equal("sound2_6", Played("Source2"));
 
-        Game.Run("wait 0.6", "ui " + Pen + " DragX 3", "move 2 2");
+        Game.Run("wait 0.6", "ui " + Pen + "/PopupUI DragX 3", "move 2 2");
         Assert.Equal("feed_3", Game.Find("FeedX(Clone)").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(new Vector2(2, 2), At("FeedX(Clone)"));
         Game.Run("wait 0.1");
@@ -177,9 +177,9 @@ public class FarmJobsTests
         Game.Run("release");
         Assert.False(Has("FeedX(Clone)"));
 
-        Game.Run("tap " + Pen, "ui " + Pen + " DragY 4", "move 1 1");
+        Game.Run("tap " + Pen, "ui " + Pen + "/PopupUI DragY 4", "move 1 1");
         Assert.Equal("feed_4", Game.Find("FeedY(Clone)").GetComponent<SpriteRenderer>().sprite.name);
-        Game.Run("release", "tap " + Pen, "ui " + Pen + " BtnMove", "release");
+        Game.Run("release", "tap " + Pen, "ui " + Pen + "/PopupUI BtnMove", "release");
         Assert.False(Active(Pen + "/PopupUI"));
         Assert.True(Game.Find(Pen).GetComponent<MoveController>().onMove);
     }
@@ -188,7 +188,7 @@ public class FarmJobsTests
     public void MovedPenAndFieldAreSavedAndABlockedDropGoesBack()
     {
         Game.Start(OwnedPen);
-        Game.Run("wait 1", "tap " + Pen, "wait 0.6", "ui " + Pen + " BtnMove", "release");
+        Game.Run("wait 1", "tap " + Pen, "wait 0.6", "ui " + Pen + "/PopupUI BtnMove", "release");
         Game.Run("press 6 -2", "wait 0.2", "move 7 -4");
         Assert.True(Active(Pen + "/PopupMove"));
         Game.Run("release", "wait 0.2");
@@ -203,21 +203,48 @@ public class FarmJobsTests
         Game.Run("press 5 -1", "wait 0.4", "move -6.5 -1.2", "wait 0.1", "release", "wait 0.2");
         Assert.Equal(new Vector2(5, -1), At("FieldManager/Field0"));
         Assert.Equal(5f, PlayerPrefs.GetFloat("posxfield0"));
+
+        Game.Restart();
+        Assert.Equal(new Vector2(5, -1), At("FieldManager/Field0"));
+        Assert.Equal(new Vector2(-6, -1), At("FieldManager/Field1"));
     }
 
     [Fact]
-    public void MovedMachineAndGarageAreSaved()
+    public void TappedMachineOpensItsMenuAndItsMoveButtonMovesIt()
     {
+        const string machine = "MachineManager/Slot0/Machine0(Clone)";
         Game.Start(("activemachine0", "True"), ("posxmachine0", 4f), ("posymachine0", -3f));
-        Game.Find("MachineManager/Slot0/Machine0(Clone)").GetComponent<MoveController>().onMove = true;
-        Game.Run("wait 1", "press 4 -3", "wait 0.2", "move 6 -2", "release");
-        Assert.Equal((6f, -2f), (PlayerPrefs.GetFloat("posxmachine0"), PlayerPrefs.GetFloat("posymachine0")));
+        Game.Run("wait 1", "tap " + machine, "wait 0.6");
+        Assert.True(Active(machine + "/PopupUI"));
+        Assert.Equal(new Vector3(4, -3, -10), Game.Find("Main Camera").transform.position);
+        Game.Run("press 0 -6", "release");
+        Assert.False(Active(machine + "/PopupUI"));
 
-        Game.Run("ui Gara ClickBtnMove", "release", "press 6.21 7.5", "wait 0.2", "move 9 6", "release");
-        Assert.Equal((9f, 6f), (PlayerPrefs.GetFloat("GaraposX"), PlayerPrefs.GetFloat("GaraposY")));
+        Game.Run("tap " + machine, "ui " + machine + "/PopupUI BtnMove", "release", "press 4 -3", "wait 0.2", "move 6 -2", "release");
+        Assert.False(Active(machine + "/PopupUI"));
+        Assert.Equal((6f, -2f), (PlayerPrefs.GetFloat("posxmachine0"), PlayerPrefs.GetFloat("posymachine0")));
         Game.Restart();
-        Game.Run("wait 0.1");
-        Assert.Equal(new Vector2(9, 6), At("Gara"));
+        Assert.Equal(new Vector2(6, -2), At(machine));
+    }
+
+    [Fact]
+    public void TappedFieldOpensItsCropMenuAndABoughtFieldsSeedClearsItsOwnFlag()
+    {
+        const string field = "FieldManager/FieldNew(Clone)";
+        Game.Start(("LevelManagernumberLevel", 2));
+        Game.Run("wait 1", "ui Canvas/BtnShop BtnShop", "release", "ui Canvas/Shop/Item0 DragX", "move 6 -2", "release", "wait 0.2");
+        Assert.False(Active(field + "/CropMenu"));
+        Game.Run("tap " + field);
+        Assert.True(Active(field + "/CropMenu"));
+        Assert.False(Active("Canvas/DialogLevel"));
+        Game.Run("press 0 -6", "release");
+        Assert.False(Active(field + "/CropMenu"));
+        Assert.True(Active("Canvas/DialogLevel"));
+
+        Game.Run("tap " + field, "press 5.5 -0.8", "wait 0.2", "ui " + field + "/CropMenu/PopupCrop DragX 5", "release", "wait 0.2");
+        Assert.False(Has("Seed(Clone)"));
+        Assert.False(Game.Find(field + "/CropMenu/PopupCrop").GetComponent<PopupCrop>().checkInstance);
+        Assert.False(Active(field + "/CropMenu"));
     }
 
     [Fact]
@@ -228,7 +255,7 @@ public class FarmJobsTests
         var pen = Game.Find(Pen).GetComponent<MoveController>();
         Game.Run("press 6 -2", "wait 0.2", "release", "wait 0.5");
         Assert.False(pen.moving);
-        pen.onMove = true;
+        Game.Run("ui " + Pen + "/PopupUI BtnMove", "release");
         Game.Run("press 6 -2", "wait 0.07");
         Assert.False(pen.moving);
         Game.Run("wait 0.07");
@@ -242,7 +269,7 @@ public class FarmJobsTests
         Assert.True(field.moving);
         Game.Run("move -8 -1", "release", "press -6 -1", "move -5 -1", "wait 0.5");
         Assert.False(Game.Find("FieldManager/Field1").GetComponent<MoveController>().moving);
-        Game.Run("release");
+        Game.Run("release", "tap FieldManager/Field1");
 
         Game.Run("press -6.5 0.2", "wait 0.13", "ui " + Crop + " DragX 5");
         Assert.False(Has("Seed(Clone)"));
@@ -282,7 +309,7 @@ public class FarmJobsTests
     public void CropMenuSwitchesTabsAndHeldDragSpawnsSeed()
     {
         Game.Start();
-        Game.Run("wait 1", "ui " + Crop + " BtnChange");
+        Game.Run("wait 1", "tap FieldManager/Field1", "ui " + Crop + " BtnChange");
         Assert.False(Active(Crop + "/Bar0"));
         Assert.True(Active(Crop + "/Bar1"));
         Assert.True(Active(Crop + "/Tab3"));
@@ -316,7 +343,7 @@ public class FarmJobsTests
     {
         Game.Start();
         const string menu = "FieldManager/Field2/CropMenu/PopupSycther";
-        Game.Run("wait 1", "ui " + menu + " DragX", "move 3 3");
+        Game.Run("wait 1", "tap FieldManager/Field2", "ui " + menu + " DragX", "move 3 3");
         Assert.False(Active(menu));
         Assert.Equal(new Vector2(3, 3), At("Sycther(Clone)"));
         Assert.True(MobileTouchCamera.checkCamFollow);
@@ -325,5 +352,7 @@ public class FarmJobsTests
         Assert.False(Has("Sycther(Clone)"));
         Assert.False(Game.Find(menu).GetComponent<PopupSycther>().checkInstance);
         Assert.False(MobileTouchCamera.checkCamFollow);
+        Game.Run("tap FieldManager/Field2");
+        Assert.True(Active(menu));
     }
 }
