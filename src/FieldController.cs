@@ -33,10 +33,9 @@ public class FieldController : MonoBehaviour
                 if (Mathf.Abs(Input.mousePosition.y - mousePos.y) < 15)
                 {
                     // The menu's crop list is child 0 and its scythe child 3, as Seed and Sycther
-                    // find them by idField.
+                    // find them by idField; the scythe hides itself when dragged.
                     popupSeed.transform.GetChild(0).GetComponent<PopupCrop>().idField = idField;
                     popupSeed.transform.GetChild(3).GetComponent<PopupSycther>().idField = idField;
-                    popupSeed.transform.GetChild(0).gameObject.SetActive(true);
                     popupSeed.transform.GetChild(3).gameObject.SetActive(true);
                     popupSeed.SetActive(true);
                     FieldManager.Instance.dialogLevel.SetActive(false);

@@ -344,16 +344,6 @@ public class BuildingJobsTests
     }
 
     [Fact]
-    public void BoughtCarTakesItsPrice()
-    {
-        Game.Start(("LevelManagernumberLevel", 18), ("CoinManagernumberCoin", 6000));
-        Game.Run("tap Gara", "ui Gara/PopupUI ClickBtnShopCar", "release", "ui Gara/PopupShopCar/BtnBuy1 ClickBtnBuy 1", "release");
-        Assert.Equal("car_red", Sprite("Car"));
-        Assert.Equal("1000", Coins());
-        Assert.Equal(1000, Pref("CoinManagernumberCoin"));
-    }
-
-    [Fact]
     public void GarageMoveIsSavedAndRestored()
     {
         Game.Start(("LevelManagernumberLevel", 18));
@@ -402,6 +392,8 @@ public class BuildingJobsTests
         Game.Run(buy, "release");
         Assert.Equal(sprite, Sprite("Car"));
         Assert.Equal(car, Pref("carcontrolleridType"));
+        Assert.Equal("0", Coins());
+        Assert.Equal(0, Pref("CoinManagernumberCoin"));
     }
 
     [Fact]
