@@ -246,9 +246,8 @@ public class NoteBroadManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The items are checked, then removed, and coins are paid at once. This happens even when the
-    /// truck is busy, so in that case the player is paid but gets no experience and the truck does
-    /// not run.
+    /// The items are checked; only when the truck is free are they removed, the coins paid and the
+    /// truck run.
     /// </summary>
     public void BtnYesDialogQuest()
     {
@@ -258,8 +257,6 @@ public class NoteBroadManager : MonoBehaviour
             if(cropStoreManager.numberSeed[listIdItemQuestx[idQuest]] >= numberRequire)
             {
                 check = true;
-                cropStoreManager.MinusStoreCrop(listIdItemQuestx[idQuest], numberRequire);
-                Singleton<CoinManager>.Instance.AddCoin(0, numberBonus);
             }
             else
             {
@@ -271,8 +268,6 @@ public class NoteBroadManager : MonoBehaviour
             if(goodsStoreManager.numberGoods[listIdItemQuestx[idQuest]] >= numberRequire)
             {
                 check = true;
-                goodsStoreManager.MinusStoreGoods(listIdItemQuestx[idQuest], numberRequire);
-                Singleton<CoinManager>.Instance.AddCoin(0, numberBonus);
             }
             else
             {
@@ -285,6 +280,15 @@ public class NoteBroadManager : MonoBehaviour
             // successful run.
             if(checkCar == false)
             {
+                if(idQuest <= 4)
+                {
+                    cropStoreManager.MinusStoreCrop(listIdItemQuestx[idQuest], numberRequire);
+                }
+                else
+                {
+                    goodsStoreManager.MinusStoreGoods(listIdItemQuestx[idQuest], numberRequire);
+                }
+                Singleton<CoinManager>.Instance.AddCoin(0, numberBonus);
                 StartCoroutine(delayCarRun());
                 levelManager.AddExp(5); 
                 carController.RunCar(numberBonus);

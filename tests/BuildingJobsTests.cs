@@ -272,15 +272,20 @@ public class BuildingJobsTests
         OpenQuest(0);
         Yes();
         Game.Run("wait 299");
-        OpenQuest(0);
+        int n = OpenQuest(0);
+        int seeds = Pref("CropStoreManagernumberSeed4");
+        string coins = Coins();
         Yes();
         Assert.Equal("Not Car!", Effect());
+        Assert.Equal(seeds, Pref("CropStoreManagernumberSeed4"));
+        Assert.Equal(coins, Coins());
         Assert.Equal(5, Pref("LevelManagernumberExp"));
         Assert.True(Active("NoteBroad/PopupNoteQuest"));
         Assert.Equal(new[] { "go", "back", "go" }, Triggers("Car"));
 
         Game.Run("wait 1.5");
         Yes();
+        Assert.Equal(seeds - n, Pref("CropStoreManagernumberSeed4"));
         Assert.Equal(10, Pref("LevelManagernumberExp"));
         Assert.Equal(new[] { "go", "back", "go", "idle", "go" }, Triggers("Car"));
     }
