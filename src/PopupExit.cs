@@ -9,15 +9,15 @@ public class PopupExit : MonoBehaviour
     public Text txtChat;
 
     /// <summary>
-    /// GetKey is true on every frame the key is held, so ShowPopup runs again each of those frames.
+    /// GetKeyDown is true only on the frame the key goes down, so a held key shows the popup once.
     /// </summary>
     void Update()
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKey(KeyCode.Home) ||
-                Input.GetKey(KeyCode.Escape) ||
-                Input.GetKey(KeyCode.Menu))
+            if (Input.GetKeyDown(KeyCode.Home) ||
+                Input.GetKeyDown(KeyCode.Escape) ||
+                Input.GetKeyDown(KeyCode.Menu))
             {
                 ShowPopup();
             }

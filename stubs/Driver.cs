@@ -149,7 +149,7 @@ namespace StandIn
         internal static bool pointerDown, downThisFrame, upThisFrame;
         internal static List<(bool down, Vector2 screen, bool overUI)> pointerEvents = new List<(bool, Vector2, bool)>();
         internal static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>(), pressedKeys = new HashSet<KeyCode>();
-        internal static HashSet<KeyCode> frameKeys = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> frameKeys = new HashSet<KeyCode>(), downKeys = new HashSet<KeyCode>();
         private static GameObject pressTarget;
 
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -664,6 +664,7 @@ namespace StandIn
             frame++;
             now += Math.Max(0f, seconds);
             frameKeys = new HashSet<KeyCode>(heldKeys.Concat(pressedKeys));
+            downKeys = new HashSet<KeyCode>(pressedKeys);
             pressedKeys.Clear();
             var events = pointerEvents;
             pointerEvents = new List<(bool, Vector2, bool)>();
@@ -725,6 +726,7 @@ namespace StandIn
             downThisFrame = false;
             upThisFrame = false;
             frameKeys = new HashSet<KeyCode>(heldKeys);
+            downKeys.Clear();
         }
 
         private static void Physics()
@@ -833,6 +835,7 @@ namespace StandIn
             heldKeys.Clear();
             pressedKeys.Clear();
             frameKeys.Clear();
+            downKeys.Clear();
             pressTarget = null;
         }
     }
