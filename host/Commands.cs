@@ -57,7 +57,6 @@ public static class Commands
                     var key = Enum.Parse<KeyCode>(words[1], true);
                     Driver.KeyDown(key);
                     Driver.Step(Driver.FrameTime);
-                    Driver.KeyUp(key);
                     break;
                 case "wait":
                     Driver.Run(float.Parse(words[1], CultureInfo.InvariantCulture));

@@ -62,13 +62,7 @@ namespace StandIn
 
         public static void KeyDown(KeyCode key)
         {
-            Engine.heldKeys.Add(key);
             Engine.pressedKeys.Add(key);
-        }
-
-        public static void KeyUp(KeyCode key)
-        {
-            Engine.heldKeys.Remove(key);
         }
 
         public static Vector2 WorldToScreen(Vector2 world)
@@ -148,8 +142,8 @@ namespace StandIn
         internal static Vector3 mousePosition;
         internal static bool pointerDown, downThisFrame, upThisFrame;
         internal static List<(bool down, Vector2 screen, bool overUI)> pointerEvents = new List<(bool, Vector2, bool)>();
-        internal static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>(), pressedKeys = new HashSet<KeyCode>();
-        internal static HashSet<KeyCode> frameKeys = new HashSet<KeyCode>(), downKeys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> pressedKeys = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> downKeys = new HashSet<KeyCode>();
         private static GameObject pressTarget;
 
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -663,7 +657,6 @@ namespace StandIn
         {
             frame++;
             now += Math.Max(0f, seconds);
-            frameKeys = new HashSet<KeyCode>(heldKeys.Concat(pressedKeys));
             downKeys = new HashSet<KeyCode>(pressedKeys);
             pressedKeys.Clear();
             var events = pointerEvents;
@@ -725,7 +718,6 @@ namespace StandIn
 
             downThisFrame = false;
             upThisFrame = false;
-            frameKeys = new HashSet<KeyCode>(heldKeys);
             downKeys.Clear();
         }
 
@@ -832,9 +824,7 @@ namespace StandIn
             mousePosition = Vector3.zero;
             pointerDown = downThisFrame = upThisFrame = false;
             pointerEvents.Clear();
-            heldKeys.Clear();
             pressedKeys.Clear();
-            frameKeys.Clear();
             downKeys.Clear();
             pressTarget = null;
         }

@@ -548,7 +548,6 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) => button == 0 && Engine.downThisFrame;
         public static bool GetMouseButtonUp(int button) => button == 0 && Engine.upThisFrame;
-        public static bool GetKey(KeyCode key) => Engine.frameKeys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Engine.downKeys.Contains(key);
     }
 
