@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using StatementAnim;
 using BitBenderGames;
 using Core.Model;
 using Core.DataObject;
