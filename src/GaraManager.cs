@@ -81,14 +81,14 @@ public class GaraManager : MonoBehaviour
                         }
                         else
                         {
-                            GameObject gj = Instantiate(effectText, gameObject.transform.position, Quaternion.identity) as GameObject;
+                            GameObject effect = Instantiate(effectText, gameObject.transform.position, Quaternion.identity) as GameObject;
                             if(languageManager.checkLanguageVietNamese)
                             {
-                                gj.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Mở khóa cấp độ 18";
+                                effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Mở khóa cấp độ 18";
                             }
                             else
                             {
-                                gj.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Unlock level 18";
+                                effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Unlock level 18";
                             }
                         }
                     }
@@ -106,14 +106,14 @@ public class GaraManager : MonoBehaviour
             // for them because only the "popup" tag is excluded.
             if(hit.collider.gameObject.tag == "tree")
             {
-                GameObject gj = Instantiate(effectText, hit.collider.gameObject.transform.position, Quaternion.identity) as GameObject;
+                GameObject effect = Instantiate(effectText, hit.collider.gameObject.transform.position, Quaternion.identity) as GameObject;
                 if(languageManager.checkLanguageVietNamese)
                 {
-                    gj.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Cây rừng!";
+                    effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Cây rừng!";
                 }
                 else
                 {
-                    gj.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Can't Cutdown";
+                    effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Can't Cutdown";
                 }
             }
             // Hits on objects tagged "popup" leave every popup open; any other hit, or a miss,
@@ -307,25 +307,25 @@ public class GaraManager : MonoBehaviour
     }
     public void ClickBtnBuy(int i)
     {
-        // Prices by index: 0 costs 1000, 1 costs 5000, 2 costs 10000; any other index keeps x at
-        // 0, so the check below always passes for it.
-        int x = 0;
+        // Prices by index: 0 costs 1000, 1 costs 5000, 2 costs 10000; any other index keeps the
+        // price at 0, so the check below always passes for it.
+        int price = 0;
         switch (i)
         {
             case 0:
-                x = 1000;
+                price = 1000;
             break;
             case 1:
-                x = 5000;
+                price = 5000;
             break;
             case 2:
-                x = 10000;
+                price = 10000;
             break;
         }
         // A balance equal to the price is enough, for example 5000 coins buys car 1.
-        if(coinManager.numberCoin >= x)
+        if(coinManager.numberCoin >= price)
         {
-            coinManager.MinusCoin(0, x);
+            coinManager.MinusCoin(0, price);
             // The controller is updated and reloaded first, then the choice is saved under the
             // same key LoadPopupShopCar reads, so the next shop opening marks this car as owned.
             carController.idType = i;

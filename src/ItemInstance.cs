@@ -80,10 +80,10 @@ public class ItemInstance : MonoBehaviour
             // Releases the shop button so another item can be dragged.
             shopManager.listItem[idItem].GetComponent<ItemShopController>().checkInstance = false;
 
-            float y = Vector3.Distance(posStart, transform.position);
+            float distance = Vector3.Distance(posStart, transform.position);
 
             // A release without any movement cancels the drag without buying.
-            if (y > 0)
+            if (distance > 0)
             {
                 CastRay();
             }
@@ -98,17 +98,17 @@ public class ItemInstance : MonoBehaviour
     void CastRay()
     {
 
-        Ray _rayNone = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         // Placement needs empty ground: any collider under the pointer cancels it.
-        RaycastHit2D _hitNone = Physics2D.Raycast(_rayNone.origin, _rayNone.direction, Mathf.Infinity);
+        RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, Mathf.Infinity);
 
-        if (_hitNone  && _hitNone.collider.gameObject.tag == "house_home")
+        if (hit  && hit.collider.gameObject.tag == "house_home")
         {
             Camera.main.GetComponent<BitBenderGames.TouchInputController>().enabled = true;
             Destroy(gameObject);
         }
-        else if(_hitNone)
+        else if(hit)
         {
             //không làm gì nữa
             Camera.main.GetComponent<BitBenderGames.TouchInputController>().enabled = true;

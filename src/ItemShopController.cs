@@ -492,8 +492,8 @@ public class ItemShopController : Singleton<ItemShopController>
                 gameObject.GetComponent<ItemShopController>().checkInstance = true;
                 // The copy spawns at this entry's position with no rotation and is told which item
                 // it represents.
-                GameObject instace = Instantiate(itemInstance, new Vector2(gameObject.transform.position.x, gameObject.transform.position.y), Quaternion.identity);
-                instace.GetComponent<ItemInstance>().idItem = idItemShop;
+                GameObject instance = Instantiate(itemInstance, new Vector2(gameObject.transform.position.x, gameObject.transform.position.y), Quaternion.identity);
+                instance.GetComponent<ItemInstance>().idItem = idItemShop;
                 // This is called after spawning; what it does to the shop is outside this class.
                 shopManager.BtnShop();
             }

@@ -23,10 +23,10 @@ public class MoveController : Core.Model.Singleton<MoveController>
     public bool checkFloor;
 
     /// <summary>
-    /// a,b hold the position on release; c,d hold the last accepted position, which a rejected drop
-    /// tweens back to.
+    /// releaseX, releaseY hold the position on release; anchorX, anchorY hold the last accepted
+    /// position, which a rejected drop tweens back to.
     /// </summary>
-    float a, b, c, d;
+    float releaseX, releaseY, anchorX, anchorY;
     public int x;
     public bool _checkBonus;
     public bool checkStable;
@@ -43,8 +43,8 @@ public class MoveController : Core.Model.Singleton<MoveController>
     void Start()
     {
         setOrderLayer();
-        c = transform.position.x;
-        d = transform.position.y;
+        anchorX = transform.position.x;
+        anchorY = transform.position.y;
         checkMove = true;
         moveController = this.gameObject.GetComponent<MoveController>();
     }
@@ -162,46 +162,46 @@ public class MoveController : Core.Model.Singleton<MoveController>
         fieldServices = new FieldServices();
         stableServices = new StableServices();
         machineServices = new MachineServices();
-        a = gameObject.transform.position.x;
-        b = gameObject.transform.position.y;
-        if (a != c || b != d)
+        releaseX = gameObject.transform.position.x;
+        releaseY = gameObject.transform.position.y;
+        if (releaseX != anchorX || releaseY != anchorY)
         {
             if (checkMove == false)
             {
-                gameObject.transform.DOMove(new Vector3(c, d, 0), 0.1f);
+                gameObject.transform.DOMove(new Vector3(anchorX, anchorY, 0), 0.1f);
                 checkMove = true;
             }
             else if (checkMove == true)
             {
-                c = gameObject.transform.position.x;
-                d = gameObject.transform.position.y;
+                anchorX = gameObject.transform.position.x;
+                anchorY = gameObject.transform.position.y;
                 // Several flags can be set at once. Each one that is set saves to its own store.
                 if (checkGoodStore)
                 {
-                    PlayerPrefs.SetFloat("GoodStoreposX", c);
-                    PlayerPrefs.SetFloat("GoodStoreposY", d);
+                    PlayerPrefs.SetFloat("GoodStoreposX", anchorX);
+                    PlayerPrefs.SetFloat("GoodStoreposY", anchorY);
                 }
                 if (checkCropStore)
                 {
-                    PlayerPrefs.SetFloat("CropStoreposX", c);
-                    PlayerPrefs.SetFloat("CropStoreposY", d);
+                    PlayerPrefs.SetFloat("CropStoreposX", anchorX);
+                    PlayerPrefs.SetFloat("CropStoreposY", anchorY);
                 }
                 if (checkGara)
                 {
-                    PlayerPrefs.SetFloat("GaraposX", c);
-                    PlayerPrefs.SetFloat("GaraposY", d);
+                    PlayerPrefs.SetFloat("GaraposX", anchorX);
+                    PlayerPrefs.SetFloat("GaraposY", anchorY);
                 }
                 if (checkField)
                 {
-                    fieldServices.SaveFieldPosition(gameObject.GetComponent<FieldController>().idField, this.c, this.d); ;
+                    fieldServices.SaveFieldPosition(gameObject.GetComponent<FieldController>().idField, this.anchorX, this.anchorY); ;
                 }
                 if (checkStable)
                 {
-                    stableServices.SaveStablePosition(gameObject.GetComponent<StableController>().idStable, true, this.c, this.d); ;
+                    stableServices.SaveStablePosition(gameObject.GetComponent<StableController>().idStable, true, this.anchorX, this.anchorY); ;
                 }
                 if (checkMachine)
                 {
-                    machineServices.SaveMachinePosition(gameObject.GetComponent<MachineController>().idMachine, true, this.c, this.d); ;
+                    machineServices.SaveMachinePosition(gameObject.GetComponent<MachineController>().idMachine, true, this.anchorX, this.anchorY); ;
                 }
                 setOrderLayer();
             }

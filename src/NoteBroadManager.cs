@@ -29,7 +29,7 @@ public class NoteBroadManager : MonoBehaviour
     /// A quest button unlocks once the player's level reaches this value. The list is ascending,
     /// which is why LoadDialogBroad can stop at the first locked entry.
     /// </summary>
-    private int[] listUnlockLevelx = new int[15] {
+    private int[] listUnlockLevel = new int[15] {
         7, 8, 12, 14, 17,
         21, 22, 24, 27, 29,
         31, 34, 37, 41, 44};
@@ -47,7 +47,7 @@ public class NoteBroadManager : MonoBehaviour
     /// Item id for each quest. Entries 0 to 4 index crop storage (numberSeed) and entries 5 to 14
     /// index goods storage (numberGoods), so the same id can mean different items.
     /// </summary>
-    private int[] listIdItemQuestx = new int[15]{
+    private int[] listIdItemQuest = new int[15]{
         4, 7, 11, 5, 16,
 
         13, 21, 10, 11, 13,
@@ -181,9 +181,9 @@ public class NoteBroadManager : MonoBehaviour
     {
         // The loop stops at the first locked quest. Buttons after it keep whatever active state
         // they had before.
-        for(int i = 0; i < listUnlockLevelx.Length; i++)
+        for(int i = 0; i < listUnlockLevel.Length; i++)
         {
-            if(levelManager.numberLevel >= listUnlockLevelx[i])
+            if(levelManager.numberLevel >= listUnlockLevel[i])
             {
                 listBtnQuest[i].SetActive(true);
             }
@@ -204,7 +204,7 @@ public class NoteBroadManager : MonoBehaviour
             {
                 // numberRequire is left over from the last opened quest, or 0 before any quest.
                 // Because of that, the marker reflects the old amount and not a new roll.
-                if(cropStoreManager.numberSeed[listIdItemQuestx[j]] >= numberRequire)
+                if(cropStoreManager.numberSeed[listIdItemQuest[j]] >= numberRequire)
                 {
                     listBtnQuest[j].transform.GetChild(1).gameObject.SetActive(true);
                 }
@@ -215,7 +215,7 @@ public class NoteBroadManager : MonoBehaviour
             }
             else if(j > 4)
             {
-                 if(goodsStoreManager.numberGoods[listIdItemQuestx[j]] >= numberRequire)
+                 if(goodsStoreManager.numberGoods[listIdItemQuest[j]] >= numberRequire)
                 {
                     listBtnQuest[j].transform.GetChild(1).gameObject.SetActive(true);
                 }
@@ -253,7 +253,7 @@ public class NoteBroadManager : MonoBehaviour
         bool check = false;
         if(idQuest <= 4)
         {
-            if(cropStoreManager.numberSeed[listIdItemQuestx[idQuest]] >= numberRequire)
+            if(cropStoreManager.numberSeed[listIdItemQuest[idQuest]] >= numberRequire)
             {
                 check = true;
             }
@@ -264,7 +264,7 @@ public class NoteBroadManager : MonoBehaviour
         }
         else if(idQuest > 4)
         {
-            if(goodsStoreManager.numberGoods[listIdItemQuestx[idQuest]] >= numberRequire)
+            if(goodsStoreManager.numberGoods[listIdItemQuest[idQuest]] >= numberRequire)
             {
                 check = true;
             }
@@ -281,11 +281,11 @@ public class NoteBroadManager : MonoBehaviour
             {
                 if(idQuest <= 4)
                 {
-                    cropStoreManager.MinusStoreCrop(listIdItemQuestx[idQuest], numberRequire);
+                    cropStoreManager.MinusStoreCrop(listIdItemQuest[idQuest], numberRequire);
                 }
                 else
                 {
-                    goodsStoreManager.MinusStoreGoods(listIdItemQuestx[idQuest], numberRequire);
+                    goodsStoreManager.MinusStoreGoods(listIdItemQuest[idQuest], numberRequire);
                 }
                 Singleton<CoinManager>.Instance.AddCoin(0, numberBonus);
                 StartCoroutine(delayCarRun());

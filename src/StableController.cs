@@ -58,32 +58,32 @@ public class StableController : Singleton<StableController>
         RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, Mathf.Infinity);
         if (hit)
         {
-            GameObject newGO = hit.collider.gameObject;
-            StableController s_1 = newGO.GetComponent<StableController>();
+            GameObject objHit = hit.collider.gameObject;
+            StableController stableHit = objHit.GetComponent<StableController>();
             // Only a hit on this same stable's collider, by idStable, counts; other stables handle
             // their own clicks.
-            if (newGO.tag == "stable" && s_1.idStable == idStable)
+            if (objHit.tag == "stable" && stableHit.idStable == idStable)
             {
                 if (Mathf.Abs(Input.mousePosition.x - mousePos.x) < 15)
                 {
                     if (Mathf.Abs(Input.mousePosition.y - mousePos.y) < 15)
                     {
-                        s_1.controllerSound.Sound1(5);
-                        s_1.controllerSound.Sound2(idStable + 5);
+                        stableHit.controllerSound.Sound1(5);
+                        stableHit.controllerSound.Sound2(idStable + 5);
                         {
                             // The popup does not open while the stable is already showing it or
                             // being moved.
-                            if (!newGO.GetComponent<StableController>().popupUi.activeSelf && !gameObject.GetComponent<MoveController>().onMove)
+                            if (!objHit.GetComponent<StableController>().popupUi.activeSelf && !gameObject.GetComponent<MoveController>().onMove)
                             {
                                 stableManager.cam.transform.DOMove(new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, -10), 0.5f);
-                                s_1.popupUi.SetActive(true);
-                                s_1.popupUi.GetComponent<Animator>().enabled = true;
+                                stableHit.popupUi.SetActive(true);
+                                stableHit.popupUi.GetComponent<Animator>().enabled = true;
                             }
                         }
                     }
                 }
             }
-            else if (newGO.tag != "popup")
+            else if (objHit.tag != "popup")
             {
                 popupUi.SetActive(false);
             }

@@ -21,9 +21,9 @@ namespace Core.Adapter
 
         private string[] listName = new[] { string.Empty };
 
-        public void ShowMoreGame(Text titler, Text content)
+        public void ShowMoreGame(Text title, Text content)
         {
-            titler.text = "Exit Game";
+            title.text = "Exit Game";
             content.text = "Do you want exit game?";
         }
 

@@ -169,9 +169,9 @@ namespace Core.Util
             guiText.fontSize = value;
         }
 
-        public static GameObject CreateObjectFromPrefab(GameObject objInPrefabl, float posX, float posY)
+        public static GameObject CreateObjectFromPrefab(GameObject objInPrefab, float posX, float posY)
         {
-            GameObject item = GameObject.Instantiate(objInPrefabl, new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
+            GameObject item = GameObject.Instantiate(objInPrefab, new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
             return item;
         }
 
@@ -196,9 +196,9 @@ namespace Core.Util
          */
         public static float ResizeHeight(float height)
         {
-            float ratioScreenW = Screen.height;
+            float ratioScreenH = Screen.height;
             // 480 is the reference height. With Screen.height 960, height 50 becomes 100.
-            float ratio = ratioScreenW / 480;
+            float ratio = ratioScreenH / 480;
 
             float value = ratio * height;
             return value;
@@ -255,13 +255,13 @@ namespace Core.Util
 
             if (10000 < gold && gold < 1000000)
             {
-                float time = (float)gold / 1000f;
-                curGold = time + " K";
+                float thousands = (float)gold / 1000f;
+                curGold = thousands + " K";
             }
             else if (gold >= 1000000)
             {
-                var time = (float)gold / 1000000f;
-                curGold = time + " M";
+                var millions = (float)gold / 1000000f;
+                curGold = millions + " M";
             }
 
             return curGold;
