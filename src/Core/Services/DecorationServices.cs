@@ -26,14 +26,11 @@ namespace Core.Services
         {
             Decoration decoration = new Decoration();
 
-            string ficherojson = string.Empty;
-
             // The JSON asset is loaded and parsed again on every call. The "as" cast gives null if
-            // the asset is missing, and the next line then throws.
+            // the asset is missing, and the parse below then throws.
             TextAsset fichero = Resources.Load("decorationdata") as TextAsset;
-            ficherojson = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(ficherojson);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["decoration"].Count; aux++)
             {
@@ -49,8 +46,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int iddecoration = PlayerPrefs.GetInt(GlobalData.DecorationVariables.iddecoration + id + "");
-                        decoration.IdDecoration = iddecoration;
+                        decoration.IdDecoration = PlayerPrefs.GetInt(GlobalData.DecorationVariables.iddecoration + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.DecorationVariables.activedecoration + id + ""))
@@ -63,8 +59,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        bool activedecoration = Utils.IsBool(PlayerPrefs.GetString(GlobalData.DecorationVariables.activedecoration + id + ""));
-                        decoration.ActiveDecoration = activedecoration;
+                        decoration.ActiveDecoration = Utils.IsBool(PlayerPrefs.GetString(GlobalData.DecorationVariables.activedecoration + id + ""));
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.DecorationVariables.posxdecoration + id + ""))
@@ -74,8 +69,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posxdecoration = PlayerPrefs.GetFloat(GlobalData.DecorationVariables.posxdecoration + id + "");
-                        decoration.PosXDecoration = posxdecoration;
+                        decoration.PosXDecoration = PlayerPrefs.GetFloat(GlobalData.DecorationVariables.posxdecoration + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.DecorationVariables.posydecoration + id + ""))
@@ -85,8 +79,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posydecoration = PlayerPrefs.GetFloat(GlobalData.DecorationVariables.posydecoration + id + "");
-                        decoration.PosYDecoration = posydecoration;
+                        decoration.PosYDecoration = PlayerPrefs.GetFloat(GlobalData.DecorationVariables.posydecoration + id + "");
                     }
                 }
             }
@@ -100,12 +93,9 @@ namespace Core.Services
         /// </summary>
         public void SaveDecorationPosition(int idDecoration,bool activeDecoration,float posX,float posY)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("decorationdata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["decoration"].Count; aux++)
             {

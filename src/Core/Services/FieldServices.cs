@@ -26,12 +26,9 @@ namespace Core.Services
         public override Field getFieldById(int id)
         {
             Field field = new Field();
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("fielddata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["field"].Count; aux++)
             {
@@ -44,8 +41,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idfield = PlayerPrefs.GetInt(GlobalData.FieldVariables.idfield + id + "");
-                        field.IdField = idfield;
+                        field.IdField = PlayerPrefs.GetInt(GlobalData.FieldVariables.idfield + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.FieldVariables.idstatusfield + id + ""))
@@ -55,8 +51,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idstatusfield = PlayerPrefs.GetInt(GlobalData.FieldVariables.idstatusfield + id + "");
-                        field.IdStatusField = idstatusfield;
+                        field.IdStatusField = PlayerPrefs.GetInt(GlobalData.FieldVariables.idstatusfield + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.FieldVariables.posxfield + id + ""))
@@ -66,8 +61,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posxfield = PlayerPrefs.GetFloat(GlobalData.FieldVariables.posxfield + id + "");
-                        field.PosXField = posxfield;
+                        field.PosXField = PlayerPrefs.GetFloat(GlobalData.FieldVariables.posxfield + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.FieldVariables.posyfield + id + ""))
@@ -77,8 +71,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posyfield = PlayerPrefs.GetFloat(GlobalData.FieldVariables.posyfield + id + "");
-                        field.PosYField = posyfield;
+                        field.PosYField = PlayerPrefs.GetFloat(GlobalData.FieldVariables.posyfield + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.FieldVariables.idplant + id + ""))
@@ -88,8 +81,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idplant = PlayerPrefs.GetInt(GlobalData.FieldVariables.idplant + id + "");
-                        field.IdPlant = idplant;
+                        field.IdPlant = PlayerPrefs.GetInt(GlobalData.FieldVariables.idplant + id + "");
                     }
 
                     // The plant flag is kept as a string, so it must be read with GetString and
@@ -101,8 +93,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        bool activeplant = Utils.IsBool(PlayerPrefs.GetString(GlobalData.FieldVariables.activeplant + id + ""));
-                        field.ActivePlant = activeplant;
+                        field.ActivePlant = Utils.IsBool(PlayerPrefs.GetString(GlobalData.FieldVariables.activeplant + id + ""));
                     }
                 }
             }
@@ -118,13 +109,9 @@ namespace Core.Services
         public override List<int> getIdFieldActive()
         {
             List<int> fieldactive = new List<int>();
-
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("fielddata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["field"].Count; aux++)
             {
@@ -157,12 +144,9 @@ namespace Core.Services
         /// </summary>
         public void SaveFieldActived(int idField, int idStatusField, int idPlant, bool activePlant)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("fielddata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["field"].Count; aux++)
             {
@@ -182,12 +166,9 @@ namespace Core.Services
         /// </summary>
         public void SaveFieldPosition(int idField,float posX,float posY)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("fielddata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["field"].Count; aux++)
             {

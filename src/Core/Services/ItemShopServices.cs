@@ -25,12 +25,9 @@ namespace Core.Services
         {
             ItemShop itemshop = new ItemShop();
 
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("itemshopdata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["itemshop"].Count; aux++)
             {
@@ -50,8 +47,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int numberitemshop = PlayerPrefs.GetInt(GlobalData.ItemShopVariables.numberitemshop + id + "");
-                        itemshop.NumberItemShop = numberitemshop;
+                        itemshop.NumberItemShop = PlayerPrefs.GetInt(GlobalData.ItemShopVariables.numberitemshop + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.ItemShopVariables.numbermaxitemshop + id + ""))
@@ -61,8 +57,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int numbermaxitemshop = PlayerPrefs.GetInt(GlobalData.ItemShopVariables.numbermaxitemshop + id + "");
-                        itemshop.NumberMaxItemShop = numbermaxitemshop;
+                        itemshop.NumberMaxItemShop = PlayerPrefs.GetInt(GlobalData.ItemShopVariables.numbermaxitemshop + id + "");
                     }
                 }
             }
@@ -76,12 +71,9 @@ namespace Core.Services
 		/// </summary>
 		public void SaveItemShopActive(int id,int numberItem,int numberItemMax)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("itemshopdata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["itemshop"].Count; aux++)
             {

@@ -24,12 +24,9 @@ namespace Core.Services
         public override Machine getMachineByID(int id)
         {
             Machine machine = new Machine();
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("machinedata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["machine"].Count; aux++)
             {
@@ -42,8 +39,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idmachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idmachine + id + "");
-                        machine.IdMachine = idmachine;
+                        machine.IdMachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idmachine + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.MachineVariables.activemachine + id + ""))
@@ -53,8 +49,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        bool activemachine = Utils.IsBool(PlayerPrefs.GetString(GlobalData.MachineVariables.activemachine + id + ""));
-                        machine.ActiveMachine = activemachine;
+                        machine.ActiveMachine = Utils.IsBool(PlayerPrefs.GetString(GlobalData.MachineVariables.activemachine + id + ""));
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.MachineVariables.posxmachine + id + ""))
@@ -64,8 +59,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posxmachine = PlayerPrefs.GetFloat(GlobalData.MachineVariables.posxmachine + id + "");
-                        machine.PosXMachine = posxmachine;
+                        machine.PosXMachine = PlayerPrefs.GetFloat(GlobalData.MachineVariables.posxmachine + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.MachineVariables.posymachine + id + ""))
@@ -75,8 +69,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posymachine = PlayerPrefs.GetFloat(GlobalData.MachineVariables.posymachine + id + "");
-                        machine.PosYMachine = posymachine;
+                        machine.PosYMachine = PlayerPrefs.GetFloat(GlobalData.MachineVariables.posymachine + id + "");
                     }
 
                     
@@ -87,8 +80,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idstatusmachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idstatusmachine + id + "");
-                        machine.IdStatusMachine = idstatusmachine;
+                        machine.IdStatusMachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idstatusmachine + id + "");
                     }
 
                     // This repeats the status step just above. That step has already written the
@@ -100,8 +92,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idstatusmachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idstatusmachine + id + "");
-                        machine.IdStatusMachine = idstatusmachine;
+                        machine.IdStatusMachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idstatusmachine + id + "");
                     }
 
                     // The idfood key is also written by SaveMachineActived from its numberPet
@@ -113,8 +104,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idfood = PlayerPrefs.GetInt(GlobalData.MachineVariables.idfood + id + "");
-                        machine.IdFood = idfood;
+                        machine.IdFood = PlayerPrefs.GetInt(GlobalData.MachineVariables.idfood + id + "");
                     }
                 }
             }
@@ -128,12 +118,9 @@ namespace Core.Services
         /// </summary>
         public void SaveMachinePosition(int idMachine,bool activeMachine, float posX,float posY)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("machinedata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["machine"].Count; aux++)
             {
@@ -156,12 +143,9 @@ namespace Core.Services
         /// </summary>
         public void SaveMachineActived(int idMachine, int idStatusMachine,int numberPet)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("machinedata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["machine"].Count; aux++)
             {

@@ -24,12 +24,9 @@ namespace Core.Services
         public override Stable getStableByID(int id)
         {
             Stable stable = new Stable();
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("stabledata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["stable"].Count; aux++)
             {
@@ -42,8 +39,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idstable = PlayerPrefs.GetInt(GlobalData.StableVariables.idstable + id + "");
-                        stable.IdStable = idstable;
+                        stable.IdStable = PlayerPrefs.GetInt(GlobalData.StableVariables.idstable + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.StableVariables.activestable + id + ""))
@@ -53,8 +49,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        bool activestable = Utils.IsBool(PlayerPrefs.GetString(GlobalData.StableVariables.activestable + id + ""));
-                        stable.ActiveStable = activestable;
+                        stable.ActiveStable = Utils.IsBool(PlayerPrefs.GetString(GlobalData.StableVariables.activestable + id + ""));
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.StableVariables.posxstable + id + ""))
@@ -64,8 +59,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posxstable = PlayerPrefs.GetFloat(GlobalData.StableVariables.posxstable + id + "");
-                        stable.PosXStable = posxstable;
+                        stable.PosXStable = PlayerPrefs.GetFloat(GlobalData.StableVariables.posxstable + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.StableVariables.posystable + id + ""))
@@ -75,8 +69,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        float posystable = PlayerPrefs.GetFloat(GlobalData.StableVariables.posystable + id + "");
-                        stable.PosYStable = posystable;
+                        stable.PosYStable = PlayerPrefs.GetFloat(GlobalData.StableVariables.posystable + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.StableVariables.idstatusstable + id + ""))
@@ -86,8 +79,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int idstatusstable = PlayerPrefs.GetInt(GlobalData.StableVariables.idstatusstable + id + "");
-                        stable.IdStatusStable = idstatusstable;
+                        stable.IdStatusStable = PlayerPrefs.GetInt(GlobalData.StableVariables.idstatusstable + id + "");
                     }
 
                     if (!PlayerPrefs.HasKey(GlobalData.StableVariables.numberpet + id + ""))
@@ -97,8 +89,7 @@ namespace Core.Services
                     }
                     else
                     {
-                        int numberpet = PlayerPrefs.GetInt(GlobalData.StableVariables.numberpet + id + "");
-                        stable.NumberPet = numberpet;
+                        stable.NumberPet = PlayerPrefs.GetInt(GlobalData.StableVariables.numberpet + id + "");
                     }
                 }
             }
@@ -112,12 +103,9 @@ namespace Core.Services
         /// </summary>
         public void SaveStablePosition(int idStable, bool activeStable, float posX, float posY)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("stabledata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["stable"].Count; aux++)
             {
@@ -138,12 +126,9 @@ namespace Core.Services
         /// </summary>
         public void SaveStableActived(int idStable, int idStatusStable, int numberPet)
         {
-            string fichero_json = string.Empty;
-
             TextAsset fichero = Resources.Load("stabledata") as TextAsset;
-            fichero_json = fichero.ToString();
 
-            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero_json);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(fichero.ToString());
 
             for (int aux = 0; aux < data["stable"].Count; aux++)
             {
