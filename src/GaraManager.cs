@@ -81,7 +81,7 @@ public class GaraManager : MonoBehaviour
                         }
                         else
                         {
-                            GameObject effect = Instantiate(effectText, gameObject.transform.position, Quaternion.identity) as GameObject;
+                            GameObject effect = Instantiate(effectText, gameObject.transform.position, Quaternion.identity);
                             if(languageManager.checkLanguageVietNamese)
                             {
                                 effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Mở khóa cấp độ 18";
@@ -106,7 +106,7 @@ public class GaraManager : MonoBehaviour
             // for them because only the "popup" tag is excluded.
             if(hit.collider.gameObject.tag == "tree")
             {
-                GameObject effect = Instantiate(effectText, hit.collider.gameObject.transform.position, Quaternion.identity) as GameObject;
+                GameObject effect = Instantiate(effectText, hit.collider.gameObject.transform.position, Quaternion.identity);
                 if(languageManager.checkLanguageVietNamese)
                 {
                     effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Cây rừng!";

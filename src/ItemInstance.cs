@@ -127,7 +127,6 @@ public class ItemInstance : MonoBehaviour
 
     public void InstantiateItem()
     {
-        itemShop = new ItemShop();
         itemShopServices = new ItemShopServices();
 
         itemShop = itemShopServices.getItemShopById(idItem);

@@ -67,9 +67,7 @@ public class ItemShopController : Singleton<ItemShopController>
     /// </summary>
     public void LoadData()
     {
-        itemShop = new Core.DataObject.ItemShop();
         itemShopServices = new Core.Services.ItemShopServices();
-        // This replaces the object created just above, so the fresh instance is never used.
         itemShop = itemShopServices.getItemShopById(idItemShop);
         priceitemshop = itemShop.PriceItemShop;
         numberitemshop = itemShop.NumberItemShop;
@@ -482,7 +480,6 @@ public class ItemShopController : Singleton<ItemShopController>
     {
         if (Time.time - mouseTimer > 0.15f)
         {
-            itemShop = new Core.DataObject.ItemShop();
             itemShopServices = new Core.Services.ItemShopServices();
             itemShop = itemShopServices.getItemShopById(idItemShop);
             // checkInstance stops further copies during the same drag. It is never cleared in this
@@ -505,7 +502,6 @@ public class ItemShopController : Singleton<ItemShopController>
     /// </summary>
     public void ClickX(int idStable)
     {
-        itemShop = new Core.DataObject.ItemShop();
         itemShopServices = new Core.Services.ItemShopServices();
         itemShop = itemShopServices.getItemShopById(idItemShop);
 

@@ -26,10 +26,8 @@ public class MachineManager : Singleton<MachineManager>
 
     private void Start() 
     {
-        itemShop = new ItemShop();
         itemShopServices = new ItemShopServices();
 
-        machine = new Machine();
         machineServices = new MachineServices();
         LoadMachine();
     }

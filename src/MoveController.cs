@@ -193,15 +193,15 @@ public class MoveController : Core.Model.Singleton<MoveController>
                 }
                 if (checkField)
                 {
-                    fieldServices.SaveFieldPosition(gameObject.GetComponent<FieldController>().idField, this.anchorX, this.anchorY); ;
+                    fieldServices.SaveFieldPosition(gameObject.GetComponent<FieldController>().idField, this.anchorX, this.anchorY);
                 }
                 if (checkStable)
                 {
-                    stableServices.SaveStablePosition(gameObject.GetComponent<StableController>().idStable, true, this.anchorX, this.anchorY); ;
+                    stableServices.SaveStablePosition(gameObject.GetComponent<StableController>().idStable, true, this.anchorX, this.anchorY);
                 }
                 if (checkMachine)
                 {
-                    machineServices.SaveMachinePosition(gameObject.GetComponent<MachineController>().idMachine, true, this.anchorX, this.anchorY); ;
+                    machineServices.SaveMachinePosition(gameObject.GetComponent<MachineController>().idMachine, true, this.anchorX, this.anchorY);
                 }
                 setOrderLayer();
             }

@@ -48,7 +48,7 @@ public class PopupCrop : Core.Model.Singleton<PopupCrop>
                 idSeed = id;
                 // The seed spawns 10 units to the side. Seed.Update moves it under the pointer on
                 // its first frame.
-                GameObject obj = Instantiate(itemSeed, new Vector2(this.gameObject.transform.position.x + 10, this.gameObject.transform.position.y), Quaternion.identity) as GameObject;
+                GameObject obj = Instantiate(itemSeed, new Vector2(this.gameObject.transform.position.x + 10, this.gameObject.transform.position.y), Quaternion.identity);
                 obj.GetComponent<Seed>().idItem = idSeed;
                 obj.GetComponent<Seed>().idField = idField;
                 // The popup is hidden 0.1 s later, not at once.

@@ -31,7 +31,7 @@ public class PopupSycther : Core.Model.Singleton<PopupSycther>
         {
             MobileTouchCamera.checkCamFollow = true;
             checkInstance = true;
-            GameObject obj = Instantiate(itemSycther, new Vector2(this.gameObject.transform.position.x + 10, this.gameObject.transform.position.y), Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(itemSycther, new Vector2(this.gameObject.transform.position.x + 10, this.gameObject.transform.position.y), Quaternion.identity);
             obj.GetComponent<Sycther>().idField = idField;
             gameObject.SetActive(false);
         }

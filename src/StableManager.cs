@@ -26,9 +26,7 @@ public class StableManager : Singleton<StableManager>
 
     void Start()
     {
-        itemShop = new ItemShop();
         itemShopServices = new ItemShopServices();
-        stable = new Stable();
         stableServices = new StableServices();
 
         LoadStable();

@@ -105,8 +105,8 @@ public class TreeController : Singleton<TreeController>
             axe.SetActive(false);
 
             gameObject.transform.DOScale(new Vector3(0, 0, 0), 0.5f).SetEase(Ease.OutBounce);
-            GameObject g1 = Instantiate(effect, gameObject.transform.position, Quaternion.identity);
-            GameObject g2 = Instantiate(effectExp, gameObject.transform.position, Quaternion.identity);
+            Instantiate(effect, gameObject.transform.position, Quaternion.identity);
+            Instantiate(effectExp, gameObject.transform.position, Quaternion.identity);
 
             // Waits for the shrink tween to finish before Load destroys the object.
             yield return new WaitForSeconds(0.5f);

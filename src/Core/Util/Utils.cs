@@ -18,8 +18,7 @@ namespace Core.Util
         /// </summary>
         public static Sprite[] LoadListSprite(string path)
         {
-            Sprite[] listSprite = Resources.LoadAll<Sprite>(path);
-            return listSprite;
+            return Resources.LoadAll<Sprite>(path);
         }
 
         /// <summary>
@@ -43,8 +42,7 @@ namespace Core.Util
 
         public static Sprite LoadSprite(string pathName)
         {
-            Sprite sprite = Resources.Load<Sprite>(pathName);
-            return sprite;
+            return Resources.Load<Sprite>(pathName);
         }
 
         /// <summary>
@@ -63,7 +61,7 @@ namespace Core.Util
         {
             try
             {
-                var res = int.Parse(num.Trim());
+                int.Parse(num.Trim());
                 return true;
             }
             catch (Exception)
@@ -103,7 +101,7 @@ namespace Core.Util
         {
             try
             {
-                var f1 = float.Parse(f.Trim());
+                float.Parse(f.Trim());
                 return true;
             }
             catch (Exception)
@@ -128,7 +126,7 @@ namespace Core.Util
         {
             try
             {
-                double dbl = double.Parse(d.Trim());
+                double.Parse(d.Trim());
                 return true;
             }
             catch (Exception)
@@ -160,7 +158,6 @@ namespace Core.Util
     /// </summary>
     public static void SetReSizeFont(GUIText guiText) {
             float ratioScreenW = Screen.width;
-            float ratioScreenH = Screen.height;
             float ratio = ratioScreenW / 800;
 
             int value = guiText.fontSize;
@@ -171,8 +168,7 @@ namespace Core.Util
 
         public static GameObject CreateObjectFromPrefab(GameObject objInPrefab, float posX, float posY)
         {
-            GameObject item = GameObject.Instantiate(objInPrefab, new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
-            return item;
+            return GameObject.Instantiate(objInPrefab, new Vector3(posX, posY, 0), Quaternion.identity);
         }
 
         /**
@@ -255,12 +251,12 @@ namespace Core.Util
 
             if (10000 < gold && gold < 1000000)
             {
-                float thousands = (float)gold / 1000f;
+                float thousands = gold / 1000f;
                 curGold = thousands + " K";
             }
             else if (gold >= 1000000)
             {
-                var millions = (float)gold / 1000000f;
+                var millions = gold / 1000000f;
                 curGold = millions + " M";
             }
 
