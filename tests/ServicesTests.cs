@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 22: each service seeds PlayerPrefs from its JSON on the first read, returns the saved values
+/// Each service seeds PlayerPrefs from its JSON on the first read, returns the saved values
 /// afterwards, and saves only for ids the JSON lists.
 /// </summary>
 [Collection("engine")]
