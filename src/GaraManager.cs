@@ -305,12 +305,12 @@ public class GaraManager : MonoBehaviour
         popupShopCar.SetActive(true);
         popupShopCar.transform.DOScale(new Vector3(1,1,1), 0.5f);
     }
-    public void ClickBtnBuy(int i)
+    public void ClickBtnBuy(int idType)
     {
         // Prices by index: 0 costs 1000, 1 costs 5000, 2 costs 10000; any other index keeps the
         // price at 0, so the check below always passes for it.
         int price = 0;
-        switch (i)
+        switch (idType)
         {
             case 0:
                 price = 1000;
@@ -328,9 +328,9 @@ public class GaraManager : MonoBehaviour
             coinManager.MinusCoin(0, price);
             // The controller is updated and reloaded first, then the choice is saved under the
             // same key LoadPopupShopCar reads, so the next shop opening marks this car as owned.
-            carController.idType = i;
+            carController.idType = idType;
             carController.LoadDataCar();
-            PlayerPrefs.SetInt("carcontrolleridType", i);
+            PlayerPrefs.SetInt("carcontrolleridType", idType);
             popupShopCar.transform.DOScale(new Vector3(0,0,0), 0).OnComplete(()=>
             {
                 popupShopCar.SetActive(false);

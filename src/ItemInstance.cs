@@ -71,9 +71,9 @@ public class ItemInstance : MonoBehaviour
         // map.
         Camera.main.GetComponent<BitBenderGames.TouchInputController>().enabled = false;
 
-        Vector2 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-        gameObject.transform.position = new Vector2(v.x,v.y);
+        gameObject.transform.position = new Vector2(pos.x,pos.y);
 
         if (Input.GetMouseButtonUp(0))
         {
@@ -137,46 +137,46 @@ public class ItemInstance : MonoBehaviour
 
             coinManager.MinusCoin(0,itemShop.PriceItemShop);
 
-            GameObject g = Instantiate(shopManager.listItemInstance[idItem], transform.position, Quaternion.identity);
+            GameObject item = Instantiate(shopManager.listItemInstance[idItem], transform.position, Quaternion.identity);
 
             //set position
             if (idItem == 0)
             {
                 fieldServices = new FieldServices();
-                g.transform.SetParent(shopManager.field.transform);
+                item.transform.SetParent(shopManager.field.transform);
                 // A new field gets the next index, which is its position among the field parent's
                 // children.
-                g.GetComponent<FieldController>().idField = shopManager.field.transform.childCount - 1;
+                item.GetComponent<FieldController>().idField = shopManager.field.transform.childCount - 1;
                 fieldServices.SaveFieldActived(shopManager.field.transform.childCount - 1,0,0, false);
-                fieldServices.SaveFieldPosition(shopManager.field.transform.childCount - 1,g.transform.position.x, g.transform.position.y);
+                fieldServices.SaveFieldPosition(shopManager.field.transform.childCount - 1,item.transform.position.x, item.transform.position.y);
             }
             else if (idItem > 0 && idItem < 10)
             {
                 stableServices = new StableServices();
                 // Stable items 1 to 9 go under stable child idItem - 1 but keep idItem as their
                 // id.
-                g.transform.SetParent(shopManager.stable.transform.GetChild(idItem - 1));
-                g.GetComponent<StableController>().idStable = idItem;
+                item.transform.SetParent(shopManager.stable.transform.GetChild(idItem - 1));
+                item.GetComponent<StableController>().idStable = idItem;
                 stableServices.SaveStableActived(idItem,0,0);
-                stableServices.SaveStablePosition(idItem,true, g.transform.position.x, g.transform.position.y);
+                stableServices.SaveStablePosition(idItem,true, item.transform.position.x, item.transform.position.y);
             }
             else if(idItem >= 19 && idItem < 30)
             {
                 machineServices = new MachineServices();
                 // Machine items 19 to 29 map to machine index idItem - 19, e.g. 21 becomes 2.
-                g.transform.SetParent(shopManager.machine.transform.GetChild(idItem - 19));
-                g.GetComponent<MachineController>().idMachine = idItem - 19;
+                item.transform.SetParent(shopManager.machine.transform.GetChild(idItem - 19));
+                item.GetComponent<MachineController>().idMachine = idItem - 19;
                 machineServices.SaveMachineActived(idItem - 19,0,0);
-                machineServices.SaveMachinePosition(idItem - 19, true, g.transform.position.x, g.transform.position.y);
+                machineServices.SaveMachinePosition(idItem - 19, true, item.transform.position.x, item.transform.position.y);
             }
             else if(idItem >= 30 && idItem < 41)
             {
                 decorationServices = new DecorationServices();
                 // Decoration items 30 to 40 are saved as index idItem - 30 but parented under
                 // child idItem - 29, e.g. item 30 goes under child 1 with id 0.
-                g.transform.SetParent(shopManager.decoration.transform.GetChild(idItem - 29));
-                g.GetComponent<DecorationController>().idDecoration = idItem - 30;
-                decorationServices.SaveDecorationPosition(idItem - 30, true, g.transform.position.x, g.transform.position.y);
+                item.transform.SetParent(shopManager.decoration.transform.GetChild(idItem - 29));
+                item.GetComponent<DecorationController>().idDecoration = idItem - 30;
+                decorationServices.SaveDecorationPosition(idItem - 30, true, item.transform.position.x, item.transform.position.y);
             }
 
             // The bought count is saved together with its maximum and shown as "(count/max)".

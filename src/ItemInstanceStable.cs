@@ -15,9 +15,9 @@ public class ItemInstanceStable : MonoBehaviour
     {
         Camera.main.GetComponent<BitBenderGames.TouchInputController>().enabled = false;
 
-        Vector2 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-        gameObject.transform.position = new Vector2(v.x, v.y);
+        gameObject.transform.position = new Vector2(pos.x, pos.y);
 
         if (Input.GetMouseButtonUp(0))
         {

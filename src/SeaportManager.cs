@@ -205,12 +205,12 @@ public class SeaportManager : Singleton<SeaportManager>
     public void BtnBuy(int id)
     {
         // Ship prices rise by 5000 per id: id 0 costs 5000, id 1 costs 10000, id 2 costs 15000.
-        int value = id * 5000 + 5000;
+        int price = id * 5000 + 5000;
         // A purchase needs both enough coins and a ship not already active, so an owned ship is
         // never charged again.
-        if (coinManager.numberCoin >= value && !listShip[id].activeSelf)
+        if (coinManager.numberCoin >= price && !listShip[id].activeSelf)
         {
-            coinManager.MinusCoin(0, value);
+            coinManager.MinusCoin(0, price);
             listShip[id].gameObject.SetActive(true);
             // The key is read back by LoadShip on start; only ids 0 to 2 are ever restored there.
             PlayerPrefs.SetString("activeseftship" + id, "true");
@@ -218,7 +218,7 @@ public class SeaportManager : Singleton<SeaportManager>
                 popupShopShip.SetActive(false);
             });
         }
-        else if (coinManager.numberCoin < value)
+        else if (coinManager.numberCoin < price)
         {
             GameObject clone = Instantiate(effectText, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 3, gameObject.transform.position.z), Quaternion.identity);
             if (languageManager.checkLanguageVietNamese)

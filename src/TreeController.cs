@@ -117,15 +117,15 @@ public class TreeController : Singleton<TreeController>
         else
         {
             //Show effect notMoney
-            GameObject g = Instantiate(effectText, gameObject.transform.position, Quaternion.identity);
+            GameObject clone = Instantiate(effectText, gameObject.transform.position, Quaternion.identity);
             if (languageManager.checkLanguageVietNamese)
             {
                 // Assumes the effectText prefab keeps its Text at child 0 of child 0.
-                g.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Không đủ tiền!";
+                clone.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Không đủ tiền!";
             }
             else
             {
-                g.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Not enough money!";
+                clone.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Not enough money!";
             }
         }
     }

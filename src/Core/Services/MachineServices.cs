@@ -95,7 +95,7 @@ namespace Core.Services
                         machine.IdStatusMachine = PlayerPrefs.GetInt(GlobalData.MachineVariables.idstatusmachine + id + "");
                     }
 
-                    // The idfood key is also written by SaveMachineActived from its numberPet
+                    // The idfood key is also written by SaveMachineActived from its idFood
                     // argument, so this value holds whatever that caller passes.
                     if (!PlayerPrefs.HasKey(GlobalData.MachineVariables.idfood + id + ""))
                     {
@@ -138,10 +138,10 @@ namespace Core.Services
         }
     
         /// <summary>
-        /// Saves the status and, under the idfood key, the numberPet value for a machine listed in
-        /// the JSON. Position and active flag are left unchanged.
+        /// Saves the status and food id of a machine listed in the JSON. Position and active flag are
+        /// left unchanged.
         /// </summary>
-        public void SaveMachineActived(int idMachine, int idStatusMachine,int numberPet)
+        public void SaveMachineActived(int idMachine, int idStatusMachine,int idFood)
         {
             TextAsset fichero = Resources.Load("machinedata") as TextAsset;
 
@@ -152,7 +152,7 @@ namespace Core.Services
                 if (Utils.GetInt(data["machine"][aux][0].ToString()) == idMachine)
                 {
                     PlayerPrefs.SetInt(GlobalData.MachineVariables.idstatusmachine + idMachine + "", idStatusMachine);
-                    PlayerPrefs.SetInt(GlobalData.MachineVariables.idfood + idMachine + "", numberPet);
+                    PlayerPrefs.SetInt(GlobalData.MachineVariables.idfood + idMachine + "", idFood);
                 }
             }
 
