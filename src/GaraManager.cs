@@ -297,8 +297,8 @@ public class GaraManager : MonoBehaviour
     {
         Singleton<ControllerSound>.Instance.Sound1(1);
         DialogLevel.SetActive(false);
-        popupUI.gameObject.SetActive(false);
-        popupUI.gameObject.GetComponent<Animator>().enabled = false;
+        popupUI.SetActive(false);
+        popupUI.GetComponent<Animator>().enabled = false;
         // The buttons are set up before the popup is activated and scaled up from zero over half a
         // second.
         LoadPopupShopCar();

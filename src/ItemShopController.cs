@@ -484,9 +484,9 @@ public class ItemShopController : Singleton<ItemShopController>
             itemShop = itemShopServices.getItemShopById(idItemShop);
             // checkInstance stops further copies during the same drag. It is never cleared in this
             // class, so something else must reset it before another copy can be spawned.
-            if (!gameObject.GetComponent<ItemShopController>().checkInstance && itemShop.NumberItemShop < itemShop.NumberMaxItemShop)
+            if (!checkInstance && itemShop.NumberItemShop < itemShop.NumberMaxItemShop)
             {
-                gameObject.GetComponent<ItemShopController>().checkInstance = true;
+                checkInstance = true;
                 // The copy spawns at this entry's position with no rotation and is told which item
                 // it represents.
                 GameObject instance = Instantiate(itemInstance, new Vector2(gameObject.transform.position.x, gameObject.transform.position.y), Quaternion.identity);

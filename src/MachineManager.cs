@@ -47,7 +47,7 @@ public class MachineManager : Singleton<MachineManager>
                 numberMachine = itemShop.NumberItemShop;
                 numberMachineMax = itemShop.NumberMaxItemShop;
 
-                GameObject newMachine = Instantiate(objMachine[i].gameObject, new Vector3(machine.PosXMachine, machine.PosYMachine, 0), Quaternion.identity);
+                GameObject newMachine = Instantiate(objMachine[i], new Vector3(machine.PosXMachine, machine.PosYMachine, 0), Quaternion.identity);
                 newMachine.GetComponent<MachineController>().idMachine = machine.IdMachine;
                 // The new machine goes under the child of this object whose index equals its
                 // machine id. The hierarchy needs at least 11 children.

@@ -95,9 +95,9 @@ public class MoveController : Core.Model.Singleton<MoveController>
     {
         if (coll.gameObject.tag == "floor" || coll.gameObject.tag == "field" || coll.gameObject.tag == "background")
         {
-            if (!gameObject.transform.GetComponent<MoveController>().checkFloor)
+            if (!checkFloor)
             {
-                gameObject.transform.GetComponent<MoveController>().checkFloor = true;
+                checkFloor = true;
                 checkTag = true;
             }
             checkMove = false;
@@ -110,7 +110,7 @@ public class MoveController : Core.Model.Singleton<MoveController>
         if (coll.gameObject.tag == "floor" || coll.gameObject.tag == "field" || coll.gameObject.tag == "background")
         {
             checkTag = false;
-            gameObject.transform.GetComponent<MoveController>().checkFloor = false;
+            checkFloor = false;
             checkMove = true;
         }
     }

@@ -143,8 +143,8 @@ public class NoteBroadManager : MonoBehaviour
         DialogLevel.SetActive(false);
         popupNoteBroad.SetActive(true);
         popupNoteBroad.transform.DOScale(new Vector3(1,1,1), .5f).SetEase(Ease.OutBack);
-        popupUI.gameObject.SetActive(false);
-        popupUI.gameObject.GetComponent<Animator>().enabled = false;
+        popupUI.SetActive(false);
+        popupUI.GetComponent<Animator>().enabled = false;
     }
 
     public void BtnDialogBroad(int idBtn)
@@ -299,7 +299,7 @@ public class NoteBroadManager : MonoBehaviour
             }
             else
             {
-                GameObject effect = Instantiate(effectText, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, this.gameObject.transform.position.z), Quaternion.identity);
+                GameObject effect = Instantiate(effectText, this.gameObject.transform.position, Quaternion.identity);
                 if(languageManager.checkLanguageVietNamese)
                 {
                     effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Xe đang di chuyển!";
@@ -312,7 +312,7 @@ public class NoteBroadManager : MonoBehaviour
         }
         else
         {
-            GameObject effect = Instantiate(effectText, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, this.gameObject.transform.position.z), Quaternion.identity);
+            GameObject effect = Instantiate(effectText, this.gameObject.transform.position, Quaternion.identity);
             if(languageManager.checkLanguageVietNamese)
             {
                 effect.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Không đủ điều kiện..";

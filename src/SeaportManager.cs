@@ -155,8 +155,8 @@ public class SeaportManager : Singleton<SeaportManager>
         DialogLevel.SetActive(false);
         popupShopShip.SetActive(true);
         popupShopShip.transform.DOScale(new Vector3(1,1,1), 0.5f);
-        popupUI.gameObject.SetActive(false);
-        popupUI.gameObject.GetComponent<Animator>().enabled = false;
+        popupUI.SetActive(false);
+        popupUI.GetComponent<Animator>().enabled = false;
     }
 
     /// <summary>
@@ -211,7 +211,7 @@ public class SeaportManager : Singleton<SeaportManager>
         if (coinManager.numberCoin >= price && !listShip[id].activeSelf)
         {
             coinManager.MinusCoin(0, price);
-            listShip[id].gameObject.SetActive(true);
+            listShip[id].SetActive(true);
             // The key is read back by LoadShip on start; only ids 0 to 2 are ever restored there.
             PlayerPrefs.SetString("activeseftship" + id, "true");
             popupShopShip.transform.DOScale(new Vector3(0, 0, 0), 0).OnComplete(() => {
@@ -236,15 +236,15 @@ public class SeaportManager : Singleton<SeaportManager>
     {
         if (Utils.IsBool(PlayerPrefs.GetString("activeseftship0")))
         {
-            listShip[0].gameObject.SetActive(true);
+            listShip[0].SetActive(true);
         }
         if (Utils.IsBool(PlayerPrefs.GetString("activeseftship1")))
         {
-            listShip[1].gameObject.SetActive(true);
+            listShip[1].SetActive(true);
         }
         if (Utils.IsBool(PlayerPrefs.GetString("activeseftship2")))
         {
-            listShip[2].gameObject.SetActive(true);
+            listShip[2].SetActive(true);
         }
     }
 

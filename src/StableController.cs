@@ -73,7 +73,7 @@ public class StableController : Singleton<StableController>
                         {
                             // The popup does not open while the stable is already showing it or
                             // being moved.
-                            if (!objHit.GetComponent<StableController>().popupUi.activeSelf && !gameObject.GetComponent<MoveController>().onMove)
+                            if (!stableHit.popupUi.activeSelf && !gameObject.GetComponent<MoveController>().onMove)
                             {
                                 stableManager.cam.transform.DOMove(new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, -10), 0.5f);
                                 stableHit.popupUi.SetActive(true);

@@ -48,7 +48,7 @@ public class StableManager : Singleton<StableManager>
                 // stable i.
                 numberStable = itemShop.NumberItemShop;
                 numberStableMax = itemShop.NumberMaxItemShop;
-                GameObject objInstance = Instantiate(objStable[i - 1].gameObject, new Vector3(stable.PosXStable, stable.PosYStable, 0), Quaternion.identity);
+                GameObject objInstance = Instantiate(objStable[i - 1], new Vector3(stable.PosXStable, stable.PosYStable, 0), Quaternion.identity);
                 objInstance.GetComponent<StableController>().idStable = stable.IdStable;
 
                 // The new stable is parented under the child slot for its ID, so child order must

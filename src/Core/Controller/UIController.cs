@@ -31,8 +31,7 @@ namespace Core.Controller
         {
             if (listHandlerEvent.ContainsKey(function))
             {
-                var handler =listHandlerEvent[function];
-                handler(param);
+                listHandlerEvent[function](param);
             }
         }
 

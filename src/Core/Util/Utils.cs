@@ -32,8 +32,7 @@ namespace Core.Util
 
                 return;
             }
-            var objText = obj.transform.GetChild(0).gameObject;
-            Text text = objText.GetComponent<Text>();
+            Text text = obj.transform.GetChild(0).GetComponent<Text>();
             if (null != text)
             {
                 text.text = txt;
@@ -160,10 +159,8 @@ namespace Core.Util
             float ratioScreenW = Screen.width;
             float ratio = ratioScreenW / 800;
 
-            int value = guiText.fontSize;
             // The cast truncates, so the result is rounded down.
-            value = ( int ) ( value * ( ratio / 2 ) );
-            guiText.fontSize = value;
+            guiText.fontSize = ( int ) ( guiText.fontSize * ( ratio / 2 ) );
         }
 
         public static GameObject CreateObjectFromPrefab(GameObject objInPrefab, float posX, float posY)
@@ -182,8 +179,7 @@ namespace Core.Util
             float ratioScreenW = Screen.width;
             float ratio = ratioScreenW / 800;
 
-            float value = ratio * width;
-            return value;
+            return ratio * width;
         }
 
         /**
@@ -196,8 +192,7 @@ namespace Core.Util
             // 480 is the reference height. With Screen.height 960, height 50 becomes 100.
             float ratio = ratioScreenH / 480;
 
-            float value = ratio * height;
-            return value;
+            return ratio * height;
         }
 
         /// <summary>
@@ -218,8 +213,7 @@ namespace Core.Util
         public static bool IsValidEmail(string email)
         {
             var emailCheck = new System.Text.RegularExpressions.Regex(@"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,4})|(([0-9]{1,3}\.){3}[0-9]{1,3}))$");
-            var match = emailCheck.Match(email);
-            return match.Success;
+            return emailCheck.Match(email).Success;
         }
 
         /// <summary>

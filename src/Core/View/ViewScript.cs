@@ -45,8 +45,7 @@ namespace Core.View
         {
             if (listUpdateHandler.ContainsKey(command))
             {
-                UpdateHandler handler = listUpdateHandler[command];
-                handler(param);
+                listUpdateHandler[command](param);
             }
             else
             {
